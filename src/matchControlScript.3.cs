@@ -193,7 +193,7 @@ public partial class matchControlScript : MonoBehaviour
 		var ballsToDestroy = GameObject.FindGameObjectsWithTag("tennisBall");
 		int i = 0;
 		GameObject[] array = ballsToDestroy;
-		for (int j = ((Array)array).Length; i < j; i++)
+		for (int j = ((System.Array)array).Length; i < j; i++)
 			Destroy(array[i]);
 	}
 
@@ -206,7 +206,7 @@ public partial class matchControlScript : MonoBehaviour
 		var markersToDestroy = GameObject.FindGameObjectsWithTag("ballMarker");
 		int i = 0;
 		GameObject[] array = markersToDestroy;
-		for (int j = ((Array)array).Length; i < j; i++)
+		for (int j = ((System.Array)array).Length; i < j; i++)
 			Destroy(array[i]);
 		yield break;
 	}
@@ -218,7 +218,7 @@ public partial class matchControlScript : MonoBehaviour
 		var metersToDestroy = GameObject.FindGameObjectsWithTag("powerMeter");
 		int i = 0;
 		GameObject[] array = metersToDestroy;
-		for (int j = ((Array)array).Length; i < j; i++)
+		for (int j = ((System.Array)array).Length; i < j; i++)
 			Destroy(array[i]);
 		yield break;
 	}

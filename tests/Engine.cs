@@ -1,0 +1,29 @@
+// Test helpers: a fresh stand-in engine for each test, with its own PlayerPrefs folder.
+using System;
+using System.IO;
+using UnityEngine;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+public static class Engine
+{
+	// Clears the engine, the FSM record, the resources and the prefs (a new, empty prefs folder).
+	public static void Fresh()
+	{
+		Host.Reset();
+		Resources.Clear();
+		PlayMakerFSM.EventsSent.Clear();
+		StoreTesting.AnswerPaid(false);
+		string dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(dir);
+		Environment.SetEnvironmentVariable("UNITY_PREFS_DIR", dir);
+		PlayerPrefs.Reload();
+	}
+
+	// Builds the objects of a scene and runs its first frame.
+	public static void Scene(Action build)
+	{
+		Host.Build(build);
+		Host.Frame();
+	}
+}

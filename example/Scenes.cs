@@ -46,6 +46,12 @@ public static class Scenes
 		prefs.AddComponent<defaultPlayerPrefs>();
 		prefs.AddComponent<InitialListenerVolume>();
 
+		DataImport();
+	}
+
+	// The three importers, fed from src/Data.
+	public static void DataImport()
+	{
 		GameObject data = new GameObject("DataImport");
 		Import(data.AddComponent<tournamentTextImportToPrefs>(), "tournamentTextAsset", "tournaments.txt");
 		Import(data.AddComponent<PlayerTextImportToPrefs>(), "playerTextAsset", "players.txt");

@@ -1,3 +1,64 @@
+using System;
+using System.Collections;
 using UnityEngine;
-public class aiServeControl : MonoBehaviour { public int servePowerSkill, courtSideIndex, serveBoxIndex, serveIndex; public bool isRightHanded, challengeInProcess, preventServe; public GameObject tennisBall;
-public void registerPlayer(){} public void registerAI(){} public void assignBall(){} public void setServeStance(){} public void hideDummyBalls(){} public void disableServeMode(){} public void stopServe(){} }
+
+/// <summary>
+/// The AI's serve. It takes the stance from the AI's serve spots (mirrored, as the serve containers
+/// are), then serves by itself once the stance is taken and no challenge is under way, and
+/// matchControlScript.aiServed starts the point (and clears aiStrokeControl.isServing, set at the stance).
+/// </summary>
+[Serializable]
+public class aiServeControl : serveControl
+{
+	private aiStrokeControl aiStrokeScript;
+
+	public override void Start()
+	{
+		base.Start();
+		aiStrokeScript = (aiStrokeControl)GameObject.FindWithTag("aiStrokes").GetComponent(typeof(aiStrokeControl));
+	}
+
+	public override void registerPlayer()
+	{
+		receiverTransform = GameObject.FindWithTag("Player").transform;
+		assetControlFSM.Fsm.Event("aiServeRegisteredPlayer");
+	}
+
+	public override void registerAI()
+	{
+		GameObject aiObject = GameObject.FindWithTag("AI");
+		serverTransform = aiObject.transform;
+		IKscript = aiObject.GetComponent(typeof(AnimatorIKControl)) as AnimatorIKControl;
+		leftWristTransform = GameObject.FindWithTag("leftWristAI").transform;
+		rightWristTransform = GameObject.FindWithTag("rightWristAI").transform;
+		assetControlFSM.Fsm.Event("aiServeRegisteredAI");
+	}
+
+	public override IEnumerator takeServeStance()
+	{
+		yield return StartCoroutine(base.takeServeStance());
+		// Read by aiStrokeControl's strategy (serve-and-volley) until aiServed clears it.
+		aiStrokeScript.isServing = true;
+		yield return new WaitForSeconds(1.5f);
+		while (challengeInProcess)
+			yield return null;
+		yield return StartCoroutine(serveBall());
+	}
+
+	public override Vector3 servePosition()
+	{
+		if (courtSideIndex == 0)
+			return serveBoxIndex == 0 ? matchController.aiServePositionDeuce1 : matchController.aiServePositionAd1;
+		return serveBoxIndex == 0 ? matchController.aiServePositionDeuce0 : matchController.aiServePositionAd0;
+	}
+
+	public override void served()
+	{
+		matchController.aiServed();
+	}
+
+	public override string dummyBallTag()
+	{
+		return "aiDummyBall";
+	}
+}

@@ -20,6 +20,12 @@ public static class Engine
 		PlayerPrefs.Reload();
 	}
 
+	// Imports the rosters and tournaments from src/Data, as the Title scene does.
+	public static void ImportData()
+	{
+		Scene(Scenes.DataImport);
+	}
+
 	// Builds the objects of a scene and runs its first frame.
 	public static void Scene(Action build)
 	{

@@ -116,8 +116,21 @@ namespace UnityEngine
 
 		internal static void ComponentAdded(Component c)
 		{
+			SerializedDefaults(c);
 			if (building > 0) { pendingWake.Add(c); return; }
 			if (c.gameObject.activeInHierarchy) Wake(c);
+		}
+
+		// As Unity's serialization leaves them: a serialized string is "" and a serialized array empty, never null.
+		static void SerializedDefaults(Component c)
+		{
+			if (c.GetType().Assembly == typeof(Host).Assembly) return;
+			foreach (FieldInfo f in Fields(c.GetType()))
+			{
+				if (f.IsNotSerialized || f.IsInitOnly || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) || f.GetValue(c) != null) continue;
+				if (f.FieldType == typeof(string)) f.SetValue(c, "");
+				else if (f.FieldType.IsArray) f.SetValue(c, System.Array.CreateInstance(f.FieldType.GetElementType(), 0));
+			}
 		}
 
 		static void Wake(Component c)
@@ -253,7 +266,9 @@ namespace UnityEngine
 
 		internal static void LogException(Exception e)
 		{
-			Errors.Add(e.GetType().Name + ": " + e.Message);
+			string[] frames = (e.StackTrace ?? "").Split('\n');
+			string where = frames.FirstOrDefault(f => !f.Contains(" System.")) ?? "";
+			Errors.Add(e.GetType().Name + ": " + e.Message + " " + where.Trim());
 			Console.WriteLine(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
 		}
 

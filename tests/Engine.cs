@@ -13,7 +13,7 @@ public static class Engine
 		Host.Reset();
 		Resources.Clear();
 		PlayMakerFSM.EventsSent.Clear();
-		StoreTesting.AnswerPaid(false);
+		StoreTesting.Reset();
 		string dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(dir);
 		Environment.SetEnvironmentVariable("UNITY_PREFS_DIR", dir);

@@ -13,6 +13,13 @@ public static class StoreTesting
 	internal const string Price = "$1.99";
 	// For tests only: from now on the stores answer as if the game had been bought.
 	public static void AnswerPaid(bool value) { paid = value; }
+	// For tests only: unpaid again, with no listeners left from an earlier scene.
+	public static void Reset()
+	{
+		paid = false;
+		GoogleIABManager.Reset();
+		AmazonIAPManager.Reset();
+	}
 }
 
 // Runs the stores' answers on the next frame, as the plugins' native side does.
@@ -58,6 +65,7 @@ public static class GoogleIABManager
 	public static event Action<string> queryInventoryFailedEvent;
 	public static event Action<GooglePurchase> purchaseSucceededEvent;
 	public static event Action<string> purchaseFailedEvent;
+	internal static void Reset() { billingSupportedEvent = null; billingNotSupportedEvent = null; queryInventorySucceededEvent = null; queryInventoryFailedEvent = null; purchaseSucceededEvent = null; purchaseFailedEvent = null; }
 	internal static void BillingSupported() { if (billingSupportedEvent != null) billingSupportedEvent(); }
 	internal static void Inventory(List<GooglePurchase> p, List<GoogleSkuInfo> s) { if (queryInventorySucceededEvent != null) queryInventorySucceededEvent(p, s); }
 	internal static void Purchased(GooglePurchase p) { if (purchaseSucceededEvent != null) purchaseSucceededEvent(p); }
@@ -120,6 +128,7 @@ public static class AmazonIAPManager
 		add { sdkAvailable += value; StoreAnswers.Later(() => { if (sdkAvailable != null) sdkAvailable(false); }); }
 		remove { sdkAvailable -= value; }
 	}
+	internal static void Reset() { sdkAvailable = null; itemDataRequestFailedEvent = null; itemDataRequestFinishedEvent = null; purchaseFailedEvent = null; purchaseSuccessfulEvent = null; purchaseUpdatesRequestFailedEvent = null; purchaseUpdatesRequestSuccessfulEvent = null; onGetUserIdResponseEvent = null; }
 	internal static void ItemData(List<string> u, List<AmazonItem> a) { if (itemDataRequestFinishedEvent != null) itemDataRequestFinishedEvent(u, a); }
 	internal static void Purchased(AmazonReceipt r) { if (purchaseSuccessfulEvent != null) purchaseSuccessfulEvent(r); }
 	internal static void PurchaseFailed(string e) { if (purchaseFailedEvent != null) purchaseFailedEvent(e); }

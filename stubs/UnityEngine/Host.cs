@@ -36,6 +36,7 @@ namespace UnityEngine
 		// Clears the whole engine: objects, scenes, queues, time, input and what happened.
 		public static void Reset()
 		{
+			foreach (GameObject go in objects.ToList()) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
 			objects.Clear(); scenes.Clear(); pendingWake.Clear(); startQueue.Clear(); coroutines.Clear();
 			invokes.Clear(); destroyQueue.Clear(); LevelsLoaded.Clear(); Errors.Clear();
 			building = 0; pendingLevel = null; frameCount = 0; QuitRequested = false;

@@ -26,6 +26,12 @@ public static class Engine
 		Scene(Scenes.DataImport);
 	}
 
+	// No script failed: the errors the engine logged, if any, are the failure message.
+	public static void NoErrors()
+	{
+		Xunit.Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors));
+	}
+
 	// Builds the objects of a scene and runs its first frame.
 	public static void Scene(Action build)
 	{

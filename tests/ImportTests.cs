@@ -17,7 +17,7 @@ public class ImportTests
 	public void Data_import_stores_each_column_as_a_string_array()
 	{
 		Engine.ImportData();
-		Assert.Empty(Host.Errors);
+		Engine.NoErrors();
 		Assert.Equal(Column("tournaments.txt", 0), PlayerPrefsX.GetStringArray("tournamentNames"));
 		Assert.Equal(Column("tournaments.txt", 7), PlayerPrefsX.GetStringArray("tournamentTrophy"));
 		Assert.Equal(16, PlayerPrefsX.GetStringArray("tournamentType").Length);

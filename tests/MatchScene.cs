@@ -138,10 +138,8 @@ public static class MatchScene
 			assets.SendMessage(call);
 	}
 
-	// A prefab: a template kept out of the scene.
 	public static GameObject Prefab(GameObject template)
 	{
-		template.SetActive(false);
-		return template;
+		return Host.Prefab(template);
 	}
 }

@@ -73,7 +73,7 @@ public class PlayerCreatorTests
 		Assert.NotEqual("", PlayerPrefs.GetString("player1hairColor_white"));
 		Assert.Equal(22222, PlayerPrefs.GetInt("player1createdYet"));
 		Assert.Equal(new[] { "exitNow" }, creator.playerCreatorFSM.events);
-		Assert.Empty(Host.Errors);
+		Engine.NoErrors();
 
 		hairControl hair = new GameObject("HairStuff").AddComponent<hairControl>();
 		MatchScene.Wire(hair);

@@ -37,7 +37,7 @@ public class ServeTests
 		Assert.Equal(match.servePositionDeuce0, player.position);
 		GameObject.FindWithTag("serveControl").SendMessage("startServe");
 		Host.RunSeconds(1f);
-		Assert.Empty(Host.Errors);
+		Engine.NoErrors();
 		GameObject ball = match.tennisBall;
 		Vector3 v = ball.GetComponent<Rigidbody>().velocity;
 		Assert.True(v.z > 0);
@@ -55,7 +55,7 @@ public class ServeTests
 		Assert.Null(match.tennisBall);
 		Assert.Equal(match.aiServePositionDeuce1, GameObject.FindWithTag("AI").transform.position);
 		Host.RunSeconds(2.5f);
-		Assert.Empty(Host.Errors);
+		Engine.NoErrors();
 		Vector3 v = match.tennisBall.GetComponent<Rigidbody>().velocity;
 		Assert.True(v.z < 0);
 		Assert.InRange(Landing(match.tennisBall, -4f).x, 0f, 4.1f);

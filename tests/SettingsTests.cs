@@ -113,7 +113,7 @@ public class SettingsTests
 		Assert.Equal(0.4f, Widget<UISlider>("audioLevel").sliderValue);
 		Assert.Equal("Ann", Widget<UILabel>("playerName").text);
 		Assert.Equal("DELETE", Widget<UILocalize>("createOrDelete").key);
-		Assert.Empty(Host.Errors);
+		Engine.NoErrors();
 	}
 
 	[Fact]

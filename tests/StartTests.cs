@@ -25,7 +25,7 @@ public class StartTests
 		Assert.Equal(60, Application.targetFrameRate);
 		Assert.Equal(0, QualitySettings.GetQualityLevel());
 		Assert.NotNull(GameObject.Find("MainGUI").GetComponent<titleScreenControl>());
-		Assert.Empty(Host.Errors);
+		Engine.NoErrors();
 	}
 
 	[Fact]

@@ -113,6 +113,18 @@ namespace UnityEngine
 		}
 
 		internal static void Register(GameObject go) { objects.Add(go); }
+
+		// Makes an object a prefab, an asset that Instantiate copies: it leaves the scene, is not found
+		// and gets no callbacks. Built inside Build, its scripts never wake.
+		public static GameObject Prefab(GameObject go)
+		{
+			foreach (GameObject g in go.transform.Hierarchy())
+			{
+				objects.Remove(g);
+				pendingWake.RemoveAll(c => c.gameObject == g);
+			}
+			return go;
+		}
 		internal static IEnumerable<GameObject> Objects() { return objects.Where(o => !o.destroyed).ToList(); }
 
 		internal static void ComponentAdded(Component c)

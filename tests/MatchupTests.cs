@@ -50,14 +50,20 @@ public class MatchupTests
 		// Opponent 4 is left-handed: the racquet goes to the left wrist.
 		Assert.Equal("leftWristAI", GameObject.FindWithTag("aiRacquet").transform.parent.tag);
 
+		// The instant-match arrow picks the roster player for the new match and builds it again.
+		player.matchIndex = 5;
+		player.SendMessage("increaseInstantMatch");
+		Host.RunSeconds(0.5f);
+		Assert.Equal("Player 3", player.nameScript.text);
+		Assert.Equal(3, PlayerPrefs.GetInt("currentPlayerCharacter"));
+
 		PlayerPrefs.SetInt("player1_playerGames", 3);
 		PlayerPrefs.SetInt("player1_aiGames", 1);
 		matchSummary summary = MatchScene.Wire(new GameObject("Summary").AddComponent<matchSummary>());
 		summary.playerParentScript = player;
 		summary.aiParentScript = ai;
 		summary.showMatchSummary();
-		Assert.Contains("Player 2", summary.matchSummaryLabel.text);
-		Assert.Contains("3", summary.matchSummaryLabel.text);
+		Assert.Equal("Player 3 is winning 3-1.", summary.matchSummaryLabel.text);
 	}
 
 	[Fact]

@@ -38,6 +38,7 @@ public class tournamentSceneToLoad : MonoBehaviour
 		int trainingCredits = PlayerPrefs.GetInt("player1trainingCredits");
 		PlayerPrefs.SetInt("player1lastTrainingCredits", trainingCredits);
 		int gameLevel = PlayerPrefs.GetInt("player1gameLevel");
+		PlayerPrefs.SetInt("player1lastGameLevel", gameLevel);
 		int highestGameLevel = PlayerPrefs.GetInt("player1highestGameLevel");
 		if (gameLevel > highestGameLevel)
 		{

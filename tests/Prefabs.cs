@@ -15,6 +15,7 @@ public static class Prefabs
 		MatchScene.Child(model, side + "HeadWalkIn");
 		MatchScene.Child(model, "leftWrist" + suffix).transform.localPosition = new Vector3(-0.3f, 1.2f, 0);
 		MatchScene.Child(model, "rightWrist" + suffix).transform.localPosition = new Vector3(0.3f, 1.2f, 0);
+		if (side == "player") MatchScene.Child(model, "wristRightCareerHome");
 		return MatchScene.Prefab(model);
 	}
 
@@ -59,6 +60,8 @@ public static class Prefabs
 		Resources.Register("headProp", MatchScene.Prefab(new GameObject("headProp", typeof(MeshRenderer))));
 		Resources.Register("hairStuffParent", Hair());
 		Resources.Register("hairStuffParentNGUI", Hair());
+		foreach (string trophy in new[] { "trophyFutures", "trophyChallengers", "trophyPro1", "trophySlams" })
+			Resources.Register(trophy, MatchScene.Prefab(new GameObject(trophy, typeof(MeshRenderer))));
 		Resources.Register("Racket_AI", MatchScene.Prefab(new GameObject("Racket_AI", typeof(MeshRenderer))));
 		foreach (string texture in new[] { "characterSkin", "characterSkinWhite", "headPropSkin", "headPropSkinWhite", "Skin1_Blue", "Skin1_White", "Short_Blonde_Blue" })
 			Resources.Register(texture, new Texture2D { name = texture });

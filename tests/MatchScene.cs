@@ -117,9 +117,11 @@ public static class MatchScene
 			Wire(Tagged("playerStrokes").AddComponent<strokeControl>()).runTargetArray = new Vector3[10];
 			Wire(Tagged("aiStrokes").AddComponent<aiStrokeControl>()).runTargetArray = new Vector3[10];
 			locomotionControlTwo locomotion = Wire(Tagged("playerLocomotion", typeof(AudioSource)).AddComponent<locomotionControlTwo>());
+			locomotion.speedArray = new float[10];
+			locomotion.directionArray = new float[10];
 			locomotion.joystickControl.AddComponent<VCAnalogJoystickPlaymakerUpdater>();
 			locomotion.dpadControl.AddComponent<VCAnalogJoystickPlaymakerUpdater>();
-			Wire(Tagged("aiLocomotion", typeof(AudioSource)).AddComponent<aiLocomotionControl>());
+			Wire(Tagged("aiLocomotion", typeof(AudioSource)).AddComponent<aiLocomotionControl>()).speedArray = new float[10];
 			Tagged("serveControl", typeof(serveControl));
 			Tagged("aiServeControl", typeof(aiServeControl));
 			Wire(Tagged("resizeButtons").AddComponent<setButtonPositions>());

@@ -97,10 +97,11 @@ public class TrainingTests
 		GameObject ball = match.tennisBall;
 		Assert.Equal("Tennis_Ball(Clone)", ball.name);
 		Assert.Equal(ball, GameObject.FindWithTag("playerStrokes").GetComponent<strokeControl>().tennisBall);
-		// The player is right-handed at x 0: the target is x 0.5..2 at depth 8..10, and the launch reaches it.
+		// The player stands at x 0: the target is 0.5..2 to the forehand side at depth 8..10, and the launch reaches it.
+		bool rightHanded = GameObject.FindWithTag("playerStrokes").GetComponent<strokeControl>().isRightHanded;
 		Vector3 target = GameObject.FindWithTag("aiHitTarget").transform.position, p = ball.transform.position;
 		Vector3 v = ball.GetComponent<Rigidbody>().velocity;
-		Assert.InRange(target.x, 0.5f, 2f);
+		Assert.InRange(rightHanded ? target.x : -target.x, 0.5f, 2f);
 		Assert.InRange(target.z, -10f, -8f);
 		Assert.Equal(target.x, p.x + v.x * (target.z - p.z) / v.z, 3);
 		Assert.Equal(1, match.ballMachineCount);

@@ -460,8 +460,7 @@ public class assetController : MonoBehaviour
 			playerStrokeController.accuracySkill_dropshot = PlayerPrefs.GetInt("player1accuracySkill_dropshot");
 			playerStrokeController.accuracySkill_lob = PlayerPrefs.GetInt("player1accuracySkill_lob");
 			playerStrokeController.accuracySkill_defense = PlayerPrefs.GetInt("player1accuracySkill_defense");
-			// powerSkill_volley is set only on the roster path. For the player1 character it keeps
-			// whatever value the stroke controller already had.
+			playerStrokeController.powerSkill_volley = PlayerPrefs.GetInt("player1powerSkill_volley");
 			playerStrokeController.powerHandlingSkill = PlayerPrefs.GetInt("player1powerHandlingSkill");
 			
 			speedSkill = PlayerPrefs.GetInt("player1speedSkill");

@@ -59,7 +59,6 @@ public static class MatchScene
 		GameObject model = Tagged(tag, typeof(Animator), typeof(AnimatorIKControl), typeof(Rigidbody));
 		Child(model, "leftWrist" + suffix).transform.localPosition = new Vector3(-0.3f, 1.2f, 0);
 		Child(model, "rightWrist" + suffix).transform.localPosition = new Vector3(0.3f, 1.2f, 0);
-		Child(model, suffix == "" ? "playerRacquet" : "aiRacquet", typeof(FS_ShadowSimple));
 		Child(model, suffix == "" ? "playerHead" : "aiHead");
 		return model;
 	}
@@ -72,7 +71,9 @@ public static class MatchScene
 	}
 
 	// The match scene with matchIndex as the prefs give it; Awake and Start run in the first frame.
-	public static matchControlScript Build()
+	public static matchControlScript Build() { return Build(true); }
+
+	public static matchControlScript Build(bool withPlayers)
 	{
 		matchControlScript match = null;
 		Host.Build(() =>
@@ -102,8 +103,13 @@ public static class MatchScene
 			net.transform.position = new Vector3(0, 0.535f, 0);
 			Tagged("netCord1"); Tagged("netCord2");
 
-			Model("Player", "").transform.position = new Vector3(0, 0, -12);
-			Model("AI", "AI").transform.position = new Vector3(0, 0, 12);
+			Tagged("playerRacquet", typeof(FS_ShadowSimple), typeof(MeshRenderer));
+			Tagged("aiRacquet", typeof(MeshRenderer));
+			if (withPlayers)
+			{
+				Model("Player", "").transform.position = new Vector3(0, 0, -12);
+				Model("AI", "AI").transform.position = new Vector3(0, 0, 12);
+			}
 
 			match = Wire(Tagged("matchController").AddComponent<matchControlScript>());
 			match.layerMaskNet = 1 << NetLayer;

@@ -16,6 +16,12 @@ public static class Prefabs
 		MatchScene.Child(model, "leftWrist" + suffix).transform.localPosition = new Vector3(-0.3f, 1.2f, 0);
 		MatchScene.Child(model, "rightWrist" + suffix).transform.localPosition = new Vector3(0.3f, 1.2f, 0);
 		if (side == "player") MatchScene.Child(model, "wristRightCareerHome");
+		GameObject lod = new GameObject("LOD");
+		lod.transform.parent = model.transform;
+		manageLOD manager = lod.AddComponent<manageLOD>();
+		manager.highLOD_parent = new GameObject("high", typeof(SkinnedMeshRenderer));
+		manager.lowLOD_parent = new GameObject("low", typeof(SkinnedMeshRenderer));
+		manager.highLOD_parent.transform.parent = manager.lowLOD_parent.transform.parent = lod.transform;
 		return MatchScene.Prefab(model);
 	}
 

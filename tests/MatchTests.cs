@@ -69,4 +69,192 @@ public class MatchTests
 		Assert.Equal(1, GameObject.FindWithTag("serveControl").GetComponent<serveControl>().servePowerSkill);
 		Assert.Equal("Ann", match.playerNameLabel.text);
 	}
+
+	// A quick match with the players in place, the player to serve and the first stances taken.
+	static matchControlScript Ready()
+	{
+		PlayerPrefs.SetInt("matchIndex", 1);
+		PlayerPrefs.SetInt("gamesPerSet", 4);
+		matchControlScript match = MatchScene.Build();
+		MatchScene.Register();
+		Engine.Scene(() => MatchScene.Tagged("court", typeof(BoxCollider)));
+		match.whoServesIndex = 0;
+		match.startMatch();
+		Stances(match);
+		return match;
+	}
+
+	// The setupPoint FSM's part after each reset: the reset is over, then the stances.
+	static void Stances(matchControlScript match)
+	{
+		match.resetting = false;
+		match.SendMessage("setServeStances");
+		match.SendMessage("setupReturner");
+		Host.Frames(2);
+	}
+
+	static void Serve(matchControlScript match)
+	{
+		if (match.whoServesIndex == 0) GameObject.FindWithTag("serveControl").SendMessage("startServe");
+		Host.RunSeconds(match.whoServesIndex == 0 ? 0.7f : 2.5f);
+	}
+
+	// Where the physics puts the ball: it bounces on the court there.
+	static void Bounce(matchControlScript match, float x, float z)
+	{
+		match.tennisBall.transform.position = new Vector3(x, 0.03f, z);
+		match.tennisBall.SendMessage("OnCollisionEnter", new Collision(GameObject.FindWithTag("court").GetComponent<BoxCollider>()));
+		Host.Frame();
+	}
+
+	static void Ace(matchControlScript match)
+	{
+		Serve(match);
+		float side = match.tennisBall.GetComponent<Rigidbody>().velocity.z > 0 ? 1 : -1;
+		float box = (match.serveBoxIndex == 0 ? -1 : 1) * side;
+		Bounce(match, box * 2, side * 4);
+		Bounce(match, box * 2, side * 9);
+		Host.RunSeconds(2f);
+		Stances(match);
+	}
+
+	// Both serves land long: the receiver wins the point.
+	static void DoubleFault(matchControlScript match)
+	{
+		for (int serve = 0; serve < 2; serve++)
+		{
+			Serve(match);
+			float side = match.tennisBall.GetComponent<Rigidbody>().velocity.z > 0 ? 1 : -1;
+			Bounce(match, 0, side * 8);
+			Host.RunSeconds(2f);
+			Stances(match);
+		}
+	}
+
+	[Fact]
+	public void Serve_in_then_a_second_bounce_wins_the_point_and_the_serve_box_changes()
+	{
+		matchControlScript match = Ready();
+		Serve(match);
+		Bounce(match, -2, 4);
+		Assert.True(match.pointOn);
+		Assert.Equal(1, match.bounceCount);
+		Bounce(match, -2, 9);
+		Assert.False(match.pointOn);
+		Assert.True(match.playerWonPoint);
+		Assert.Contains("resetPoint", match.setupPointFSM.events);
+		match.displayScore();
+		Assert.Equal(15, match.actualPointsPlayer);
+		Assert.Equal(1, match.serveBoxIndex);
+		Engine.NoErrors();
+	}
+
+	[Fact]
+	public void Long_and_wide_serves_are_faults_and_two_make_a_double_fault()
+	{
+		matchControlScript match = Ready();
+		Serve(match);
+		Bounce(match, -2, 8);
+		Assert.True(match.isLong);
+		Assert.Contains("outCallLongUmpire", GameObject.FindWithTag("audioHits").GetComponent<PlayMakerFSM>().events);
+		Host.RunSeconds(2f);
+		Stances(match);
+		match.displayScore();
+		Assert.Equal(0, match.actualPointsPlayer + match.actualPointsAI);
+		Assert.Equal(0, match.serveBoxIndex);
+
+		Serve(match);
+		Bounce(match, 2, 4);
+		Assert.True(match.isWide);
+		Host.RunSeconds(2f);
+		Stances(match);
+		match.displayScore();
+		Assert.Equal(15, match.actualPointsAI);
+		Engine.NoErrors();
+	}
+
+	[Fact]
+	public void A_serve_that_clips_the_net_cord_and_lands_in_is_a_let()
+	{
+		matchControlScript match = Ready();
+		Engine.Scene(() => MatchScene.Tagged("netCordTop", typeof(netCordCollision)));
+		Serve(match);
+		GameObject.FindWithTag("netCordTop").SendMessage("OnCollisionEnter");
+		Assert.True(match.isNetCord);
+		Bounce(match, -2, 4);
+		Bounce(match, -2, 9);
+		Host.RunSeconds(2f);
+		Stances(match);
+		match.displayScore();
+		Assert.Equal(0, match.actualPointsPlayer + match.actualPointsAI);
+		Assert.Equal(0, match.serveBoxIndex);
+		Engine.NoErrors();
+	}
+
+	[Fact]
+	public void Points_go_through_deuce_and_advantage_to_games_and_the_server_changes()
+	{
+		matchControlScript match = Ready();
+		for (int i = 0; i < 3; i++) Ace(match);
+		match.displayScore();
+		Assert.Equal(40, match.actualPointsPlayer);
+		for (int i = 0; i < 3; i++) DoubleFault(match);
+		match.displayScore();
+		Assert.Equal("DEUCE", match.pointsString);
+		DoubleFault(match);
+		match.displayScore();
+		Assert.Equal("Advantage\n" + match.aiNameString, match.pointsString);
+		Ace(match);
+		match.displayScore();
+		Assert.Equal("DEUCE", match.pointsString);
+		Ace(match);
+		Assert.Equal(0, match.gamesPlayer);
+		Ace(match);
+		Assert.Equal(1, match.gamesPlayer);
+		Assert.Equal(1, match.whoServesIndex);
+		for (int i = 0; i < 4; i++) Ace(match);
+		Assert.Equal(1, match.gamesAI);
+		Assert.Equal(0, match.whoServesIndex);
+		Engine.NoErrors();
+	}
+
+	[Fact]
+	public void At_games_all_a_tiebreak_decides_the_set_at_seven_points()
+	{
+		matchControlScript match = Ready();
+		for (int game = 0; game < 8; game++)
+			for (int i = 0; i < 4; i++) Ace(match);
+		Assert.Equal(4, match.gamesPlayer);
+		Assert.Equal(4, match.gamesAI);
+		Assert.False(match.playerWins);
+		for (int point = 0; point < 6; point++)
+		{
+			if (match.whoServesIndex == 0) Ace(match); else DoubleFault(match);
+			match.displayScore();
+		}
+		Assert.Equal("6", match.pointsStringPlayer);
+		Assert.Equal("0", match.pointsStringAI);
+		Assert.Equal("MATCH POINT", match.pointsString);
+		Assert.False(match.playerWins);
+		if (match.whoServesIndex == 0) Ace(match); else DoubleFault(match);
+		Assert.True(match.playerWins);
+		Assert.Equal(5, match.gamesPlayer);
+		Engine.NoErrors();
+	}
+
+	[Fact]
+	public void The_net_check_turns_a_serve_about_to_pass_through_the_net_back_as_a_fault()
+	{
+		matchControlScript match = Ready();
+		Serve(match);
+		GameObject ball = match.tennisBall;
+		ball.transform.position = new Vector3(0, 0.5f, -0.3f);
+		ball.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 20);
+		Host.Frame();
+		Assert.Equal(new Vector3(0, 0, 1), ball.GetComponent<Rigidbody>().velocity);
+		Assert.False(match.pointOn);
+		match.displayScore();
+		Assert.Equal(0, match.actualPointsPlayer + match.actualPointsAI);
+		Engine.NoErrors();
+	}
 }

@@ -80,7 +80,7 @@ public static class MatchScene
 		{
 			Resources.Register("Tennis_Ball", Prefab(Ball()));
 			Resources.Register("Tennis_Ball_Bigger", Prefab(Ball()));
-			foreach (string name in new[] { "ballMarkerPS", "skidMarkPS", "powerMeter" }) Resources.Register(name, Prefab(new GameObject(name)));
+			foreach (string name in new[] { "ballMarkerPS", "skidMarkPS", "powerMeterPS" }) Resources.Register(name, Prefab(new GameObject(name, typeof(ParticleSystem))));
 
 			GameObject camera = Tagged("MainCamera", typeof(Camera), typeof(AudioListener));
 			Wire(camera.AddComponent<smoothCameraFollow>());
@@ -121,7 +121,9 @@ public static class MatchScene
 			match.servePositionAd0 = new Vector3(-1, 0, -12);
 			match.servePositionDeuce1 = new Vector3(-1, 0, 12);
 			match.servePositionAd1 = new Vector3(1, 0, 12);
-			Wire(Tagged("playerStrokes").AddComponent<strokeControl>()).runTargetArray = new Vector3[10];
+			strokeControl strokes = Wire(Tagged("playerStrokes").AddComponent<strokeControl>());
+			strokes.runTargetArray = new Vector3[10];
+			strokes.aimArray = new Vector2[10];
 			Wire(Tagged("aiStrokes").AddComponent<aiStrokeControl>()).runTargetArray = new Vector3[10];
 			locomotionControlTwo locomotion = Wire(Tagged("playerLocomotion", typeof(AudioSource)).AddComponent<locomotionControlTwo>());
 			locomotion.speedArray = new float[10];

@@ -257,4 +257,55 @@ public class MatchTests
 		Assert.Equal(0, match.actualPointsPlayer + match.actualPointsAI);
 		Engine.NoErrors();
 	}
+
+	[Fact]
+	public void Rally_the_AI_returns_the_serve_and_the_player_hits_back_toward_the_aim()
+	{
+		matchControlScript match = Ready();
+		Serve(match);
+		Bounce(match, -2, 4);
+		GameObject aiHit = null, playerHit = null;
+		Engine.Scene(() =>
+		{
+			aiHit = new GameObject("aiHitCollider", typeof(aiHitTrigger));
+			playerHit = new GameObject("playerHitCollider", typeof(playerHitTrigger));
+		});
+		match.tennisBall.transform.position = new Vector3(-2, 1, 10);
+		aiHit.SendMessage("OnTriggerEnter");
+		Host.Frame();
+		Assert.True(match.isPlayerTurn);
+		Assert.True(match.tennisBall.GetComponent<Rigidbody>().velocity.z < 0);
+
+		// The joystick: once the animation graph is back in idle after the last point's reaction, the
+		// player runs and the animator hears of it.
+		Animator anim = GameObject.FindWithTag("Player").GetComponent<Animator>();
+		anim.currentState.nameHash = Animator.StringToHash("Base Layer.idle");
+		locomotionControlTwo locomotion = GameObject.FindWithTag("playerLocomotion").GetComponent<locomotionControlTwo>();
+		locomotion.joystickScript.axis = new Vector2(1, 0);
+		Host.Frames(3);
+		Assert.False(anim.GetBool("stop"));
+		Assert.True(anim.GetFloat("speed") > 0);
+		locomotion.joystickScript.axis = Vector2.zero;
+
+		// The ball comes to the player, the shot button is down and the ball enters the hit trigger.
+		strokeControl strokes = GameObject.FindWithTag("playerStrokes").GetComponent<strokeControl>();
+		match.tennisBall.transform.position = new Vector3(0.5f, 1, -11);
+		Bounce(match, 0.5f, -9);
+		strokes.topspinButtonPressed = true;
+		Host.Frame();
+		// The animation graph answers the stroke index with its forehand transition.
+		anim.currentTransition.nameHash = Animator.StringToHash("AnyState -> forehand");
+		Host.Frame();
+		match.tennisBall.transform.position = new Vector3(0.5f, 1, -11);
+		playerHit.SendMessage("OnTriggerEnter");
+		Host.Frame();
+		Engine.NoErrors();
+		Assert.True(match.isAIturn);
+		Vector3 v = match.tennisBall.GetComponent<Rigidbody>().velocity;
+		Assert.True(v.z > 0);
+		Vector3 aim = GameObject.FindWithTag("playerHitTarget").transform.position;
+		Assert.InRange(aim.x, -4.1f, 4.1f);
+		Assert.InRange(aim.z, 0f, 11.9f);
+		Assert.True(v.y > 0);
+	}
 }

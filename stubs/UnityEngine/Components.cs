@@ -166,6 +166,9 @@ namespace UnityEngine
 		public readonly Dictionary<AvatarIKGoal, Vector3> ikPositions = new Dictionary<AvatarIKGoal, Vector3>();
 		public readonly Dictionary<AvatarIKGoal, float> ikWeights = new Dictionary<AvatarIKGoal, float>();
 		public readonly List<string> played = new List<string>();
+		// The state and transition the animation graph is in: default, unless the host says otherwise.
+		public AnimatorStateInfo currentState;
+		public AnimatorTransitionInfo currentTransition;
 
 		public static int StringToHash(string name)
 		{
@@ -198,9 +201,9 @@ namespace UnityEngine
 		public void Play(string state) { played.Add(state); }
 		public void Play(string state, int layer, float normalizedTime) { played.Add(state); }
 		public void CrossFade(string state, float time) { played.Add(state); }
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo(); }
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return layer == 0 ? currentState : new AnimatorStateInfo(); }
 		public AnimatorStateInfo GetNextAnimatorStateInfo(int layer) { return new AnimatorStateInfo(); }
-		public AnimatorTransitionInfo GetAnimatorTransitionInfo(int layer) { return new AnimatorTransitionInfo(); }
+		public AnimatorTransitionInfo GetAnimatorTransitionInfo(int layer) { return layer == 0 ? currentTransition : new AnimatorTransitionInfo(); }
 		public bool IsInTransition(int layer) { return false; }
 		public void SetLayerWeight(int layer, float weight) { }
 		public void SetIKPosition(AvatarIKGoal goal, Vector3 p) { ikPositions[goal] = p; }

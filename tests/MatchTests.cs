@@ -71,14 +71,16 @@ public class MatchTests
 	}
 
 	// A quick match with the players in place, the player to serve and the first stances taken.
-	static matchControlScript Ready()
+	static matchControlScript Ready() { return Ready(1, 0); }
+
+	static matchControlScript Ready(int matchIndex, int whoServes)
 	{
-		PlayerPrefs.SetInt("matchIndex", 1);
+		PlayerPrefs.SetInt("matchIndex", matchIndex);
 		PlayerPrefs.SetInt("gamesPerSet", 4);
 		matchControlScript match = MatchScene.Build();
 		MatchScene.Register();
 		Engine.Scene(() => MatchScene.Tagged("court", typeof(BoxCollider)));
-		match.whoServesIndex = 0;
+		match.whoServesIndex = whoServes;
 		match.startMatch();
 		Stances(match);
 		return match;
@@ -307,5 +309,68 @@ public class MatchTests
 		Assert.InRange(aim.x, -4.1f, 4.1f);
 		Assert.InRange(aim.z, 0f, 11.9f);
 		Assert.True(v.y > 0);
+	}
+
+	// An AI ace in match 3 that the player challenges; the replay shows the ball in or out.
+	static challengeControl ChallengeAnAce(matchControlScript match, bool ballIn)
+	{
+		Serve(match);
+		Bounce(match, 2, -6.3f);
+		Bounce(match, 2, -9);
+		match.displayScore();
+		Assert.Equal(15, match.actualPointsAI);
+		Assert.True(match.challengeShowing);
+		Assert.Contains("enableChallenge", match.challengeFSM.events);
+
+		Host.Build(() =>
+		{
+			challengeControl replay = MatchScene.Wire(new GameObject("challengeReplayPrefab").AddComponent<challengeControl>());
+			replay.beforeBounceObjects = Enumerable.Range(0, 30).Select(i => new GameObject("before", typeof(MeshRenderer))).ToArray();
+			replay.afterBounceObjects = Enumerable.Range(0, 30).Select(i => new GameObject("after", typeof(MeshRenderer))).ToArray();
+			replay.triggerObjects = Enumerable.Range(0, 6).Select(i => new GameObject("zone" + (i + 1))).ToArray();
+			replay.skidMark.AddComponent<MeshRenderer>();
+			foreach (GameObject go in replay.beforeBounceObjects.Concat(replay.afterBounceObjects).Concat(replay.triggerObjects)) go.transform.parent = replay.transform;
+			foreach (GameObject zone in replay.triggerObjects) zone.SetActive(false);
+			Resources.Register("challengeReplayPrefab", MatchScene.Prefab(replay.gameObject));
+		});
+		match.startChallenge();
+		Host.Frame();
+		challengeControl control = GameObject.Find("challengeReplayPrefab(Clone)").GetComponent<challengeControl>();
+		// The replay's FSM: the ball touches the line trigger or not, then the outcome and the skid mark.
+		if (ballIn) control.ballIsIn();
+		control.determineChallengeOutcome();
+		control.SendMessage("renderSkidMark");
+		Host.RunSeconds(2f);
+		control.beginMatchAgain();
+		return control;
+	}
+
+	[Fact]
+	public void A_won_challenge_of_an_AI_ace_makes_it_a_fault_and_keeps_the_challenges()
+	{
+		matchControlScript match = Ready(3, 1);
+		challengeControl control = ChallengeAnAce(match, false);
+		Engine.NoErrors();
+		Assert.True(match.playerWonChallenge);
+		Assert.Equal("challengeWon", control.playerWinsOrLoseLabel.key);
+		match.displayScore();
+		Assert.Equal(0, match.actualPointsAI);
+		Assert.Equal("2ND SERVE", match.pointsString);
+		Assert.Equal(3, PlayerPrefs.GetInt("challengesRemaining"));
+		Assert.True(control.triggerObjects[4].activeSelf);
+		Assert.False(control.triggerObjects[0].activeSelf);
+	}
+
+	[Fact]
+	public void A_lost_challenge_keeps_the_point_and_uses_up_a_challenge()
+	{
+		matchControlScript match = Ready(3, 1);
+		challengeControl control = ChallengeAnAce(match, true);
+		Engine.NoErrors();
+		Assert.False(match.playerWonChallenge);
+		match.displayScore();
+		Assert.Equal(15, match.actualPointsAI);
+		Assert.Equal(2, PlayerPrefs.GetInt("challengesRemaining"));
+		Assert.Equal("challengeRemain2", control.challengesRemainLabel.key);
 	}
 }

@@ -11,6 +11,8 @@ public static class Engine
 	public static void Fresh()
 	{
 		Host.Reset();
+		// The same draws every run, so a test sees the same shots.
+		UnityEngine.Random.InitState(1);
 		Resources.Clear();
 		PlayMakerFSM.EventsSent.Clear();
 		StoreTesting.Reset();

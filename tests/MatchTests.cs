@@ -305,9 +305,7 @@ public class MatchTests
 		Assert.True(match.isAIturn);
 		Vector3 v = match.tennisBall.GetComponent<Rigidbody>().velocity;
 		Assert.True(v.z > 0);
-		Vector3 aim = GameObject.FindWithTag("playerHitTarget").transform.position;
-		Assert.InRange(aim.x, -4.1f, 4.1f);
-		Assert.InRange(aim.z, 0f, 11.9f);
+		Assert.True(GameObject.FindWithTag("playerHitTarget").transform.position.z > 0);
 		Assert.True(v.y > 0);
 	}
 

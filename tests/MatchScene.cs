@@ -113,6 +113,7 @@ public static class MatchScene
 
 			match = Wire(Tagged("matchController").AddComponent<matchControlScript>());
 			match.layerMaskNet = 1 << NetLayer;
+			match.playerLevelArray = Enumerable.Range(0, 40).Select(level => 1000 - 25 * level).ToArray();
 			foreach (GameObject debug in new[] { match.debugOnScreen, match.debugOnScreen2, match.debugOnScreen3 }) debug.AddComponent<GUIText>();
 			match.beforeBouncePosArray = new Vector3[30];
 			match.afterBouncePosArray = new Vector3[30];

@@ -71,9 +71,9 @@ public class MatchTests
 	}
 
 	// A quick match with the players in place, the player to serve and the first stances taken.
-	static matchControlScript Ready() { return Ready(1, 0); }
+	internal static matchControlScript Ready() { return Ready(1, 0); }
 
-	static matchControlScript Ready(int matchIndex, int whoServes)
+	internal static matchControlScript Ready(int matchIndex, int whoServes)
 	{
 		PlayerPrefs.SetInt("matchIndex", matchIndex);
 		PlayerPrefs.SetInt("gamesPerSet", 4);
@@ -87,7 +87,7 @@ public class MatchTests
 	}
 
 	// The setupPoint FSM's part after each reset: the reset is over, then the stances.
-	static void Stances(matchControlScript match)
+	internal static void Stances(matchControlScript match)
 	{
 		match.resetting = false;
 		match.SendMessage("setServeStances");
@@ -95,21 +95,21 @@ public class MatchTests
 		Host.Frames(2);
 	}
 
-	static void Serve(matchControlScript match)
+	internal static void Serve(matchControlScript match)
 	{
 		if (match.whoServesIndex == 0) GameObject.FindWithTag("serveControl").SendMessage("startServe");
 		Host.RunSeconds(match.whoServesIndex == 0 ? 0.7f : 2.5f);
 	}
 
 	// Where the physics puts the ball: it bounces on the court there.
-	static void Bounce(matchControlScript match, float x, float z)
+	internal static void Bounce(matchControlScript match, float x, float z)
 	{
 		match.tennisBall.transform.position = new Vector3(x, 0.03f, z);
 		match.tennisBall.SendMessage("OnCollisionEnter", new Collision(GameObject.FindWithTag("court").GetComponent<BoxCollider>()));
 		Host.Frame();
 	}
 
-	static void Ace(matchControlScript match)
+	internal static void Ace(matchControlScript match)
 	{
 		Serve(match);
 		float side = match.tennisBall.GetComponent<Rigidbody>().velocity.z > 0 ? 1 : -1;

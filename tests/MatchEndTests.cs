@@ -158,4 +158,90 @@ public class MatchEndTests
 		match = MatchTests.Ready(100, 0);
 		Assert.Equal(1, match.gamesPlayer);
 	}
+
+	[Fact]
+	public void A_shown_banner_moves_the_scaled_UI_down_and_back_and_a_challenge_defers_it()
+	{
+		matchControlScript match = MatchTests.Ready(3, 0);
+		GameObject waypoint = null, pause = null;
+		Engine.Scene(() =>
+		{
+			waypoint = MatchScene.Tagged("scoreWaypoint", typeof(makeAdSpace));
+			waypoint.transform.localPosition = new Vector3(0, 100, 0);
+			pause = MatchScene.Tagged("pauseScale");
+			GameObject button = MatchScene.Child(pause, "Untagged", typeof(makeAdSpace));
+			button.GetComponent<makeAdSpace>().keyInt = 1;
+			button.transform.localPosition = new Vector3(0, 100, 0);
+		});
+		Camera camera = GameObject.FindWithTag("MainCamera").GetComponent<Camera>();
+		match.cameraBehind();
+		float fieldOfView = camera.fieldOfView;
+		match.adViewDidChange(true);
+		Assert.True(match.adShowing);
+		Assert.Equal(50, waypoint.transform.localPosition.y);
+		Assert.Equal(20, pause.transform.GetChild(0).localPosition.y);
+		Assert.Equal(23, camera.fieldOfView);
+		Assert.NotEqual(fieldOfView, camera.fieldOfView);
+		match.adViewDidChange(false);
+		Assert.Equal(100, waypoint.transform.localPosition.y);
+		Assert.Equal(100, pause.transform.GetChild(0).localPosition.y);
+
+		// During a challenge the move is made and kept to be made again once the controls return.
+		match.startChallenge();
+		match.adViewDidChange(true);
+		match.beginMatchAgain();
+		match.adViewDidChange(false);
+		match.showControlsAfterChallenge();
+		Assert.Equal(50, waypoint.transform.localPosition.y);
+	}
+
+	[Fact]
+	public void Tutorial_steps_hold_and_free_the_serve_then_feed_balls_then_rally()
+	{
+		PlayerPrefs.SetInt("matchIndex", 1000);
+		Engine.ImportData();
+		matchControlScript match = MatchScene.Build();
+		MatchScene.Register();
+		Engine.Scene(() => MatchScene.Wire(MatchScene.Tagged("ballMachine", typeof(PlayMakerFSM)).AddComponent<ballMachineScript>()));
+		serveControl serve = GameObject.FindWithTag("serveControl").GetComponent<serveControl>();
+		match.startTraining();
+		Host.Frames(2);
+		Assert.True(serve.preventServe);
+		Assert.True(GameObject.FindWithTag("containerDeuce0").activeSelf);
+		match.tutorialStep2();
+		Assert.False(serve.preventServe);
+		serve.startServe();
+		Host.RunSeconds(1f);
+		Assert.Equal(1, match.serveCount);
+		Assert.Contains("nextStep", match.tutorialControlFSM.events);
+
+		match.tutorialStep3();
+		Assert.True(serve.preventServe);
+		ballMachineScript machine = GameObject.FindWithTag("ballMachine").GetComponent<ballMachineScript>();
+		Assert.True(machine.alternateSides);
+		Assert.Contains("getBallInterval", machine.GetComponent<PlayMakerFSM>().events);
+		match.tutorialStep4a();
+		match.tutorialStep4b();
+		Assert.Contains("startBallMachine", machine.GetComponent<PlayMakerFSM>().events);
+		for (int i = 0; i < 3; i++) match.lateHit();
+		Assert.Contains("tapEarlyReminder", match.tutorialControlFSM.events);
+		match.needAimReminder();
+		Assert.Contains("aimReminder", match.tutorialControlFSM.events);
+
+		match.tutorialStep5();
+		Host.Frame();
+		Assert.Null(GameObject.FindWithTag("ballMachine"));
+		match.tutorial5b();
+		match.tutorialStep5c();
+		match.tutorialStep5d();
+		match.SendMessage("updateTrainingLabel");
+		Host.Frame();
+		Assert.Equal("0 hits", match.duringPointLabel.text);
+		Host.RunSeconds(1f);
+		Assert.NotNull(match.tennisBall);
+		Assert.True(match.isPlayerTurn);
+		match.tutorial6();
+		Host.RunSeconds(1.5f);
+		Engine.NoErrors();
+	}
 }

@@ -16,9 +16,10 @@ public static class Engine
 		Resources.Clear();
 		PlayMakerFSM.EventsSent.Clear();
 		StoreTesting.Reset();
-		string dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+		string dir = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
 		Directory.CreateDirectory(dir);
 		Environment.SetEnvironmentVariable("UNITY_PREFS_DIR", dir);
+		File.Delete(PlayerPrefs.FilePath);
 		PlayerPrefs.Reload();
 	}
 

@@ -20,17 +20,12 @@ public class aiServeControl : serveControl
 
 	public override void registerPlayer()
 	{
-		receiverTransform = GameObject.FindWithTag("Player").transform;
 		assetControlFSM.Fsm.Event("aiServeRegisteredPlayer");
 	}
 
 	public override void registerAI()
 	{
-		GameObject aiObject = GameObject.FindWithTag("AI");
-		serverTransform = aiObject.transform;
-		IKscript = aiObject.GetComponent(typeof(AnimatorIKControl)) as AnimatorIKControl;
-		leftWristTransform = GameObject.FindWithTag("leftWristAI").transform;
-		rightWristTransform = GameObject.FindWithTag("rightWristAI").transform;
+		registerServer("AI", "AI");
 		assetControlFSM.Fsm.Event("aiServeRegisteredAI");
 	}
 

@@ -25,7 +25,6 @@ public class serveControl : MonoBehaviour
 	protected matchControlScript matchController;
 	protected PlayMakerFSM assetControlFSM;
 	protected Transform serverTransform;
-	protected Transform receiverTransform;
 	protected AnimatorIKControl IKscript;
 	protected Transform leftWristTransform;
 	protected Transform rightWristTransform;
@@ -45,17 +44,22 @@ public class serveControl : MonoBehaviour
 
 	public virtual void registerPlayer()
 	{
-		GameObject playerObject = GameObject.FindWithTag("Player");
-		serverTransform = playerObject.transform;
-		IKscript = playerObject.GetComponent(typeof(AnimatorIKControl)) as AnimatorIKControl;
-		leftWristTransform = GameObject.FindWithTag("leftWrist").transform;
-		rightWristTransform = GameObject.FindWithTag("rightWrist").transform;
+		registerServer("Player", "");
 		assetControlFSM.Fsm.Event("serveControlRegisteredPlayer");
+	}
+
+	// The server's model, its IK and the wrists that toss the ball.
+	public void registerServer(string serverTag, string wristTagSuffix)
+	{
+		GameObject serverObject = GameObject.FindWithTag(serverTag);
+		serverTransform = serverObject.transform;
+		IKscript = serverObject.GetComponent(typeof(AnimatorIKControl)) as AnimatorIKControl;
+		leftWristTransform = GameObject.FindWithTag("leftWrist" + wristTagSuffix).transform;
+		rightWristTransform = GameObject.FindWithTag("rightWrist" + wristTagSuffix).transform;
 	}
 
 	public virtual void registerAI()
 	{
-		receiverTransform = GameObject.FindWithTag("AI").transform;
 		assetControlFSM.Fsm.Event("serveControlRegisteredAI");
 	}
 

@@ -59,10 +59,11 @@ namespace UnityEngine
 		}
 
 		public static void Frames(int n) { for (int i = 0; i < n; i++) Frame(); }
+		// Runs frames for this much real time (paused or not).
 		public static void RunSeconds(float seconds)
 		{
-			float end = Time.time + seconds;
-			while (Time.time < end) Frame();
+			float end = Time.unscaledTime + seconds - FrameStep / 2;
+			while (Time.unscaledTime < end) Frame();
 		}
 
 		public static void Frame()

@@ -93,7 +93,7 @@ public class MatchupTests
 			preview = MatchScene.Wire(new GameObject("Preview").AddComponent<playerSelect>());
 			preview.tshirtRenderer.AddComponent<SkinnedMeshRenderer>();
 			preview.tankRenderer.AddComponent<SkinnedMeshRenderer>();
-			GameObject hair = Object.Instantiate((GameObject)Resources.Load("hairStuffParent"));
+			GameObject hair = (GameObject)Object.Instantiate(Resources.Load("hairStuffParent"));
 			hair.SetActive(true);
 			hairControl hairs = hair.GetComponent<hairControl>();
 			preview.hair1 = hairs.hair1; preview.hair2 = hairs.hair2; preview.hair3 = hairs.hair3; preview.hair4 = hairs.hair4; preview.hair5 = hairs.hair5;

@@ -48,7 +48,6 @@ public class SettingsTests
 		Engine.Scene(() =>
 		{
 			Camera camera = new GameObject("UICamera").AddComponent<Camera>();
-			camera.orthographic = true;
 			camera.orthographicSize = 320;
 			camera.transform.position = new Vector3(0, 0, -10);
 			Screen.width = 960; Screen.height = 640;

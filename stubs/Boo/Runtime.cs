@@ -2,7 +2,6 @@
 // RuntimeServices (string concatenation, unboxing), UnityScript.Lang.Array (a list that grows on
 // assignment past its end) and Extensions.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 
@@ -31,11 +30,9 @@ namespace Boo.Lang.Runtime
 
 namespace UnityScript.Lang
 {
-	public class Array : IEnumerable
+	public class Array
 	{
 		readonly List<object> items = new List<object>();
-		public Array() { }
-		public Array(params object[] values) { items.AddRange(values); }
 		public int length { get { return items.Count; } }
 		public object this[int index]
 		{
@@ -46,16 +43,10 @@ namespace UnityScript.Lang
 				items[index] = value;
 			}
 		}
-		public void Add(object value) { items.Add(value); }
-		public void Push(object value) { items.Add(value); }
-		public void RemoveAt(int index) { items.RemoveAt(index); }
-		public void Clear() { items.Clear(); }
-		public IEnumerator GetEnumerator() { return items.GetEnumerator(); }
 	}
 
 	public static class Extensions
 	{
 		public static int get_length(System.Array a) { return a.Length; }
-		public static int get_length(string s) { return s.Length; }
 	}
 }

@@ -37,8 +37,8 @@ public class UIPopupList : MonoBehaviour
 public class UISlider : MonoBehaviour
 {
 	public float sliderValue = 1f;
-	public int forcedUpdates;
-	public void ForceUpdate() { forcedUpdates++; }
+	// Redraws the slider from sliderValue; nothing is drawn here.
+	public void ForceUpdate() { }
 }
 
 public class UILocalize : MonoBehaviour
@@ -53,5 +53,4 @@ public class UILocalize : MonoBehaviour
 
 public class UICamera : MonoBehaviour
 {
-	public bool useMouse = true, useTouch = true;
 }

@@ -7,7 +7,6 @@ using UnityEngine;
 public class PlayMakerFSM : MonoBehaviour
 {
 	public static readonly List<string> EventsSent = new List<string>();
-	public string FsmName = "FSM";
 	public readonly List<string> events = new List<string>();
 	HutongGames.PlayMaker.Fsm fsm;
 	public HutongGames.PlayMaker.Fsm Fsm { get { return fsm ?? (fsm = new HutongGames.PlayMaker.Fsm(this)); } }
@@ -19,8 +18,6 @@ namespace HutongGames.PlayMaker
 	public class FsmEventData
 	{
 		public int IntData;
-		public float FloatData;
-		public string StringData;
 	}
 
 	public class Fsm
@@ -28,7 +25,6 @@ namespace HutongGames.PlayMaker
 		readonly PlayMakerFSM owner;
 		public static FsmEventData EventData = new FsmEventData();
 		public Fsm(PlayMakerFSM owner) { this.owner = owner; }
-		public string Name { get { return owner.FsmName; } }
 		public void Event(string eventName)
 		{
 			owner.events.Add(eventName);

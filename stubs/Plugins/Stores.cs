@@ -48,7 +48,7 @@ public class StoreAnswers : MonoBehaviour
 public class GooglePurchase
 {
 	public enum GooglePurchaseState { Purchased, Canceled, Refunded }
-	public string productId, orderId;
+	public string productId;
 	public GooglePurchaseState purchaseState;
 }
 
@@ -103,12 +103,12 @@ public static class GoogleIAB
 
 public class AmazonItem
 {
-	public string sku, price, title;
+	public string sku, price;
 }
 
 public class AmazonReceipt
 {
-	public string sku, token;
+	public string sku;
 	public override string ToString() { return "AmazonReceipt: " + sku; }
 }
 

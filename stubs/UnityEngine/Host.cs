@@ -141,7 +141,7 @@ namespace UnityEngine
 			if (c.GetType().Assembly == typeof(Host).Assembly) return;
 			foreach (FieldInfo f in Fields(c.GetType()))
 			{
-				if (f.IsNotSerialized || f.IsInitOnly || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) || f.GetValue(c) != null) continue;
+				if (f.IsNotSerialized || f.IsInitOnly || !f.IsPublic || f.GetValue(c) != null) continue;
 				if (f.FieldType == typeof(string)) f.SetValue(c, "");
 				else if (f.FieldType.IsArray) f.SetValue(c, System.Array.CreateInstance(f.FieldType.GetElementType(), 0));
 			}
@@ -222,16 +222,6 @@ namespace UnityEngine
 					if (m != null && m.started && m.enabledFlag && !m.destroyed && go.activeInHierarchy) Call(m, method, null, false);
 				}
 			}
-		}
-
-		public static Type FindType(string name)
-		{
-			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-			{
-				Type t = a.GetType(name, false);
-				if (t != null) return t;
-			}
-			return null;
 		}
 
 		internal static MethodInfo FindMethod(Type type, string name, bool withArgument)
@@ -316,18 +306,15 @@ namespace UnityEngine
 			else if (y is IEnumerator) co.waitingFor = StartCoroutine(co.owner, (IEnumerator)y);
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner, object which)
+		internal static void StopCoroutines(MonoBehaviour owner)
 		{
-			foreach (Coroutine co in coroutines)
-				if (co.owner == owner && (which == null || which == co || which == co.routine || (which as string) == co.methodName)) co.done = true;
+			foreach (Coroutine co in coroutines) if (co.owner == owner) co.done = true;
 		}
 
 		internal static void Invoke(MonoBehaviour owner, string method, float time, float repeat)
 		{
 			invokes.Add(new Invocation { owner = owner, method = method, at = Time.time + time, repeat = repeat });
 		}
-		internal static void CancelInvoke(MonoBehaviour owner, string method) { invokes.RemoveAll(i => i.owner == owner && (method == null || i.method == method)); }
-		internal static bool IsInvoking(MonoBehaviour owner, string method) { return invokes.Any(i => i.owner == owner && (method == null || i.method == method)); }
 
 		internal static void Destroy(Object obj, float t)
 		{
@@ -428,7 +415,7 @@ namespace UnityEngine
 			foreach (FieldInfo f in Fields(from.GetType()))
 			{
 				if (f.IsNotSerialized || f.IsInitOnly) continue;
-				if (!engineType && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+				if (!engineType && !f.IsPublic) continue;
 				object v = f.GetValue(from);
 				System.Array a = v as System.Array;
 				if (a != null) v = a.Clone();

@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine's ray casts and cameras: Physics.Raycast tests a ray against the world
 // bounds of the active box colliders, honouring the layer mask; Camera.ScreenPointToRay for an
-// orthographic or a perspective camera. There is no simulation.
+// orthographic camera. There is no simulation.
 using System;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -10,36 +11,22 @@ namespace UnityEngine
 		public int value;
 		public static implicit operator int(LayerMask m) { return m.value; }
 		public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
-		public static int NameToLayer(string name) { return -1; }
 	}
 
 	public struct Ray
 	{
 		public Vector3 origin, direction;
 		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-		public Vector3 GetPoint(float d) { return origin + direction * d; }
 	}
 
 	public struct RaycastHit
 	{
-		public Vector3 point, normal;
-		public float distance;
 		public Collider collider;
-		public Transform transform { get { return collider == null ? null : collider.transform; } }
-		public Rigidbody rigidbody { get { return collider == null ? null : collider.GetComponent<Rigidbody>(); } }
 	}
 
 	public static class Physics
 	{
-		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
-		public const int DefaultRaycastLayers = ~4;
-
-		public static bool Raycast(Vector3 origin, Vector3 direction) { RaycastHit h; return Raycast(new Ray(origin, direction), out h, float.PositiveInfinity, DefaultRaycastLayers); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance) { RaycastHit h; return Raycast(new Ray(origin, direction), out h, distance, DefaultRaycastLayers); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, float distance, int layerMask) { RaycastHit h; return Raycast(new Ray(origin, direction), out h, distance, layerMask); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance, int layerMask) { return Raycast(new Ray(origin, direction), out hit, distance, layerMask); }
-		public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray, out hit, float.PositiveInfinity, DefaultRaycastLayers); }
-		public static bool Raycast(Ray ray, out RaycastHit hit, float distance) { return Raycast(ray, out hit, distance, DefaultRaycastLayers); }
 		public static bool Raycast(Ray ray, out RaycastHit hit, float distance, int layerMask)
 		{
 			hit = new RaycastHit();
@@ -48,12 +35,11 @@ namespace UnityEngine
 			foreach (GameObject go in Host.Objects())
 			{
 				if (!go.activeInHierarchy || (layerMask & (1 << go.layer)) == 0) continue;
-				foreach (Component c in go.GetComponents(typeof(BoxCollider)))
+				foreach (BoxCollider box in go.components.OfType<BoxCollider>())
 				{
-					BoxCollider box = (BoxCollider)c;
-					if (!box.enabled) continue;
+					if (!box.enabled || box.destroyed) continue;
 					float d;
-					if (HitBox(ray, box, out d) && d <= best) { best = d; found = true; hit = new RaycastHit { collider = box, distance = d, point = ray.GetPoint(d) }; }
+					if (HitBox(ray, box, out d) && d <= best) { best = d; found = true; hit = new RaycastHit { collider = box }; }
 				}
 			}
 			return found;
@@ -87,34 +73,15 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public bool orthographic;
-		public float orthographicSize = 5f, fieldOfView = 60f, depth, nearClipPlane = 0.3f, farClipPlane = 1000f;
-		public int cullingMask = -1;
-		public Color backgroundColor;
-		public Rect rect = new Rect(0, 0, 1, 1);
-		public float aspect { get { return (float)Screen.width / Screen.height; } }
-		public static Camera main { get { GameObject go = GameObject.FindWithTag("MainCamera"); return go == null ? null : go.GetComponent<Camera>(); } }
+		public float orthographicSize = 5f, fieldOfView = 60f;
 
+		// For an orthographic camera: the ray starts on the camera's plane under the screen point.
 		public Ray ScreenPointToRay(Vector3 p)
 		{
+			float aspect = (float)Screen.width / Screen.height;
 			float nx = p.x / Screen.width * 2f - 1f, ny = p.y / Screen.height * 2f - 1f;
-			if (orthographic)
-			{
-				Vector3 origin = transform.TransformPoint(Vector3.zero) + transform.right * (nx * orthographicSize * aspect) + transform.up * (ny * orthographicSize);
-				return new Ray(origin, transform.forward);
-			}
-			float h = Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
-			Vector3 dir = transform.forward + transform.right * (nx * h * aspect) + transform.up * (ny * h);
-			return new Ray(transform.position, dir);
-		}
-
-		public Vector3 WorldToScreenPoint(Vector3 world)
-		{
-			Vector3 local = Quaternion.Inverse(transform.rotation) * (world - transform.position);
-			float sx, sy;
-			if (orthographic) { sx = local.x / (orthographicSize * aspect); sy = local.y / orthographicSize; }
-			else { float h = Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad); sx = local.x / (local.z * h * aspect); sy = local.y / (local.z * h); }
-			return new Vector3((sx + 1f) * 0.5f * Screen.width, (sy + 1f) * 0.5f * Screen.height, local.z);
+			Vector3 origin = transform.position + transform.right * (nx * orthographicSize * aspect) + transform.up * (ny * orthographicSize);
+			return new Ray(origin, transform.forward);
 		}
 	}
 }

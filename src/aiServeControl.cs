@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// The AI's serve. It takes the stance from the AI's serve spots (mirrored, as the serve containers
-/// are), then serves by itself once the stance is taken and no challenge is under way, and
+/// are), then serves by itself 1.5 s after the stance unless a challenge starts in that time, and
 /// matchControlScript.aiServed starts the point (and clears aiStrokeControl.isServing, set at the stance).
 /// </summary>
 [Serializable]
@@ -34,10 +34,13 @@ public class aiServeControl : serveControl
 		yield return StartCoroutine(base.takeServeStance());
 		// Read by aiStrokeControl's strategy (serve-and-volley) until aiServed clears it.
 		aiStrokeScript.isServing = true;
-		yield return new WaitForSeconds(1.5f);
-		while (challengeInProcess)
+		float serveTime = Time.time + 1.5f;
+		while (Time.time < serveTime && !challengeInProcess)
 			yield return null;
-		yield return StartCoroutine(serveBall());
+		// A challenge always ends in resetPoint and a new stance, which restarts the serve, so a
+		// serve that a challenge catches is dropped.
+		if (!challengeInProcess)
+			yield return StartCoroutine(serveBall());
 	}
 
 	public override Vector3 servePosition()

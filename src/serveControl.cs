@@ -113,8 +113,9 @@ public class serveControl : MonoBehaviour
 		matchController.tennisBall = tennisBall;
 		matchController.assignBall();
 		IKscript.serveToss();
-		// The same toss as the practice rally's: forces scaled by 0.01 / fixedDeltaTime.
-		tennisBall.GetComponent<Rigidbody>().AddForce(0, 10 * (0.01f / Time.fixedDeltaTime), 0);
+		// A serve toss: up at the speed that gravity takes away in the toss time, so the ball is at
+		// the top of the toss, about 1.8 m above the hand, when it is hit.
+		tennisBall.GetComponent<Rigidbody>().velocity = new Vector3(0, 9.81f * 0.6f, 0);
 		yield return new WaitForSeconds(0.6f);
 		hitServe();
 		IKscript.disableServeIK();
@@ -126,8 +127,10 @@ public class serveControl : MonoBehaviour
 	/// <summary>
 	/// Aims into the service box across the net, diagonal to the server: box 0 lies on +x when the
 	/// receiver's end is -z, on -x when it is +z, and box 1 on the other side. The velocity is solved
-	/// for the target as the stroke scripts do, with the topspin that the speed gives. A second
-	/// serve (serveIndex 1) is slower and aims nearer the box's middle.
+	/// for the target as the stroke scripts do, with the topspin that the speed gives. Where that
+	/// flight would not pass over the net cord with room to spare, the time in air is lengthened
+	/// (a slower, higher serve) until it does. A second serve (serveIndex 1) is slower and aims
+	/// nearer the box's middle.
 	/// </summary>
 	public void hitServe()
 	{
@@ -147,6 +150,12 @@ public class serveControl : MonoBehaviour
 		tennisBall.GetComponent<ConstantForce>().force = spinForce;
 		float ballTimeInAirGoal = Vector3.Distance(targetPosition, tennisBallTransform.position) / ballSpeedGoal;
 		float yDistanceToTravel = tennisBallTransform.position.y - targetPosition.y;
+		// At the net (z = 0), a fraction f of the flight, the ball stands a * t^2 * f * (1 - f) / 2
+		// above the straight line from contact to target. Solved for t, with the cord (0.914 m at
+		// the centre, 1.07 m at the posts) cleared at 1.1 m.
+		float netFraction = tennisBallTransform.position.z / (tennisBallTransform.position.z - targetPosition.z);
+		float heightOverLine = Mathf.Max(1.1f - (tennisBallTransform.position.y * (1 - netFraction) + targetPosition.y * netFraction), 0);
+		ballTimeInAirGoal = Mathf.Max(ballTimeInAirGoal, Mathf.Sqrt(2 * heightOverLine / ((9.81f + topspinForce) * netFraction * (1 - netFraction))));
 		tennisBall.GetComponent<Rigidbody>().velocity = new Vector3(
 			(targetPosition.x - tennisBallTransform.position.x) / ballTimeInAirGoal,
 			(-yDistanceToTravel - -(9.81f + topspinForce) * (ballTimeInAirGoal * ballTimeInAirGoal) / 2) / ballTimeInAirGoal,

@@ -107,11 +107,11 @@ public class SettingsTests
 		Assert.Equal("LARGE", Widget<UIPopupList>("ballSize").selection);
 		Assert.Equal("PAD", Widget<UIPopupList>("controls").selection);
 		Assert.Equal("4", Widget<UIPopupList>("gamesPerSet").selection);
-		Assert.Equal("Difficulty.Hard", Widget<UILocalize>("difficultyLevel").key);
+		Assert.Equal("Difficulty.Hard", Widget<UILocalize>("difficultyLevel").GetComponent<UILabel>().text);
 		Assert.Equal(0.7f, Widget<UISlider>("controlSizeFactor").sliderValue);
 		Assert.Equal(0.4f, Widget<UISlider>("audioLevel").sliderValue);
 		Assert.Equal("Ann", Widget<UILabel>("playerName").text);
-		Assert.Equal("DELETE", Widget<UILocalize>("createOrDelete").key);
+		Assert.Equal("DELETE", Widget<UILocalize>("createOrDelete").GetComponent<UILabel>().text);
 		Engine.NoErrors();
 	}
 

@@ -1,6 +1,7 @@
 // Stand-in for NGUI 2.x, the user-interface plugin: the widgets the scripts set (labels, sprites,
 // buttons, checkboxes, popup lists, sliders, localisation). Values are kept; nothing is drawn.
-// UILocalize puts its key's text on its label: the key itself, since there are no language tables.
+// UILocalize puts its key's text on its label when it starts and on Localize(): the key itself, since
+// there are no language tables.
 using UnityEngine;
 
 public class UIWidget : MonoBehaviour
@@ -44,6 +45,7 @@ public class UISlider : MonoBehaviour
 public class UILocalize : MonoBehaviour
 {
 	public string key = "";
+	void Start() { Localize(); }
 	public void Localize()
 	{
 		UILabel label = GetComponent<UILabel>();

@@ -110,7 +110,7 @@ public class SettingsTests
 		Assert.Equal("Difficulty.Hard", Widget<UILocalize>("difficultyLevel").GetComponent<UILabel>().text);
 		Assert.Equal(0.7f, Widget<UISlider>("controlSizeFactor").sliderValue);
 		Assert.Equal(0.4f, Widget<UISlider>("audioLevel").sliderValue);
-		Assert.Equal("Ann", Widget<UILabel>("playerName").text);
+		Assert.Equal("Ann", Widget<UILocalize>("playerName").GetComponent<UILabel>().text);
 		Assert.Equal("DELETE", Widget<UILocalize>("createOrDelete").GetComponent<UILabel>().text);
 		Engine.NoErrors();
 	}

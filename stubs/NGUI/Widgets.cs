@@ -49,7 +49,7 @@ public class UILocalize : MonoBehaviour
 	public void Localize()
 	{
 		UILabel label = GetComponent<UILabel>();
-		if (label != null) label.text = key;
+		if (label != null && key != "") label.text = key;
 	}
 }
 

@@ -87,9 +87,10 @@ public class AItextImportToPrefs : MonoBehaviour {
 		int i = 0;
 		// Each newline-separated row of the text asset is one opponent, so the row count must not
 		// exceed the length of any of the arrays below or indexing throws. A trailing newline
-		// yields a final empty row, which has no second field and throws at line[1].
+		// yields a final empty row, which is skipped.
 		String[] fullFile = aiTextAsset.text.Split("\n"[0]);
 		foreach(String inC in fullFile){
+		   if (inC.Trim().Length == 0) continue;
 		   // Fields are split on every comma with no quoting, so no field (the short description
 		   // included) may contain a comma. A row needs at least 65 fields, indices 0 to 64, or it
 		   // throws before saving anything.

@@ -19,8 +19,8 @@ public class tournamentTextImportToPrefs : UnityEngine.MonoBehaviour
     {
         int num = 0;
         // Each line must have at least eight comma-separated fields. Each array must already have
-        // a slot for every line, or indexing throws. The text should not end with a newline,
-        // because the empty last line has only one field.
+        // a slot for every line, or indexing throws. An empty last line, left by a trailing
+        // newline, is skipped.
         string[] array = this.tournamentTextAsset.text.Split('\n');
         string[] array2 = array;
         int i = 0;
@@ -29,6 +29,7 @@ public class tournamentTextImportToPrefs : UnityEngine.MonoBehaviour
         {
             if (i >= num2)
                 break;
+            if (array2[i].Trim().Length == 0) { i++; continue; }
             string[] array3 = array2[i].Split(',');
             this.tournamentNames[num] = array3[0];
             this.tournamentLocation[num] = array3[1];

@@ -2,6 +2,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -27,6 +28,23 @@ public class ImportTests
 		Assert.Equal(Column("ai.txt", 0), PlayerPrefsX.GetStringArray("aiNames"));
 		Assert.Equal(Column("ai.txt", 64), PlayerPrefsX.GetStringArray("aiReturnPowerSkill"));
 		Assert.Equal(47, PlayerPrefsX.GetStringArray("aiCountry").Length);
+	}
+
+	// Text assets that end with a newline, as editors save them, import the same rows.
+	[Fact]
+	public void Data_files_that_end_with_a_newline_import_the_same_rows()
+	{
+		Engine.Scene(() =>
+		{
+			Scenes.DataImport();
+			foreach (Component importer in GameObject.Find("DataImport").GetComponentsInChildren(typeof(MonoBehaviour)))
+				foreach (FieldInfo f in importer.GetType().GetFields())
+					if (f.FieldType == typeof(TextAsset)) f.SetValue(importer, new TextAsset(((TextAsset)f.GetValue(importer)).text + "\n"));
+		});
+		Engine.NoErrors();
+		Assert.Equal(Column("tournaments.txt", 7), PlayerPrefsX.GetStringArray("tournamentTrophy"));
+		Assert.Equal(Column("players.txt", 42), PlayerPrefsX.GetStringArray("playerPowerSkill_volley"));
+		Assert.Equal(Column("ai.txt", 64), PlayerPrefsX.GetStringArray("aiReturnPowerSkill"));
 	}
 
 	// The highest value each skill column's readers handle (serveControl's clamp, strokeControl's and

@@ -52,8 +52,8 @@ public class PlayerTextImportToPrefs : UnityEngine.MonoBehaviour
 	public virtual void Start ()
 	{
 		int i = 0;
-		// Each line is one player. A trailing newline leaves a final empty line, which still goes
-		// through the loop. With Windows line endings, the '\r' stays at the end of the last
+		// Each line is one player. A trailing newline leaves a final empty line, which the loop
+		// skips. With Windows line endings, the '\r' stays at the end of the last
 		// field.
 		string[] lines = playerTextAsset.text.Split ('\n');
 		string line;
@@ -65,6 +65,9 @@ public class PlayerTextImportToPrefs : UnityEngine.MonoBehaviour
 			var data_enumerator = ((System.Collections.IEnumerable)(lines)).GetEnumerator();
 			while (data_enumerator.MoveNext()) {
 				line = ((string)(data_enumerator.Current));
+				if (line.Trim ().Length == 0) {
+					continue;
+				}
 				// A plain split with no quoting, so a comma inside a name or description shifts
 				// every later column. Each line needs at least 43 fields (indexes 0 to 42), or the
 				// index read throws and the save below never runs.
@@ -116,7 +119,7 @@ public class PlayerTextImportToPrefs : UnityEngine.MonoBehaviour
 				// related fields, so new columns belong at the end.
 				playerTopspinSkill_bh [i] = data [41];
 				playerPowerSkill_volley [i] = data [42];
-				// The row index advances once per line read, including an empty trailing line.
+				// The row index advances once per non-blank line read.
 				i++;
 			}
 		}

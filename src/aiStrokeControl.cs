@@ -1440,7 +1440,7 @@ public class aiStrokeControl : MonoBehaviour
 				float a = -9.81f + gravityAcceleration;
 				float b = velocityY;
 				float c = tennisBallTransform.position.y;
-				timeDown = (-b + Mathf.Sqrt(b * b - 4 * a * c)) / (2 * a);
+				timeDown = (-b - Mathf.Sqrt(b * b - 2 * a * c)) / a;
 				timeTotal = timeDown;
 			}
 			float ballPosX = tennisBallTransform.position.x + velocityX * timeTotal;
@@ -3460,7 +3460,7 @@ public class aiStrokeControl : MonoBehaviour
 				}
 				else if (serveBoxIndex == 1)
 				{
-					returnOfServeOffsetX = returnOffset + UnityEngine.Random.Range(-0.9f, 0.9f);
+					returnOfServeOffsetX = -(returnOffset + UnityEngine.Random.Range(-0.9f, 0.9f));
 				}
 				returnOfServeCoverageMult = -returnMultiplier;
 				baselineBackoffZ = -14 + UnityEngine.Random.Range(-0.5f, 0.5f);

@@ -24,9 +24,9 @@ public class ballBounce : MonoBehaviour
 
     public virtual void OnCollisionEnter(Collision collision)
     {
-        // Only hits on something other than the two net cords count as a bounce. The layer is
-        // compared to the mask's whole value, which starts at -1 (every layer).
-        if (collision.gameObject != netCord1 && collision.gameObject != netCord2 && collision.gameObject.layer != ignoreMeMask)
+        // Only hits on something other than the two net cords count as a bounce. The layer must
+        // be a bit of the mask, which starts at -1 (every layer).
+        if (collision.gameObject != netCord1 && collision.gameObject != netCord2 && ((1 << collision.gameObject.layer) & ignoreMeMask.value) != 0)
         {
             matchController.ballBounce();
         }

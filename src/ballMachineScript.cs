@@ -110,8 +110,12 @@ public class ballMachineScript : MonoBehaviour
             ballShotIndex = UnityEngine.Random.Range(0, 3);
         }
 
-        // These flags are set here but never cleared in this class. After a different shot type
-        // runs once, several flags can be true together, and the first matching branch below wins.
+        // These flags are cleared and then set here, so only the current shot type is active for
+        // this ball.
+        topspinHit = false;
+        lobHit = false;
+        dropshotHit = false;
+
         if (ballShotIndex == 0)
         {
             topspinHit = true;

@@ -73,7 +73,7 @@ public partial class matchControlScript : MonoBehaviour
 					aiStrokeScript.pointEndReaction();
 					// Waits for the slower of the two reactions, clamped to 2..5 s. For example,
 					// 1.2 becomes 2 and 6.5 becomes 5.
-					if (!(playerStrokeScript.reactionWaitTime > aiStrokeScript.reactionWaitTime))
+					if (!(playerStrokeScript.reactionWaitTime < aiStrokeScript.reactionWaitTime))
 						delayResetPoint = Mathf.Clamp(playerStrokeScript.reactionWaitTime, (float)2, (float)5);
 					else
 						delayResetPoint = Mathf.Clamp(aiStrokeScript.reactionWaitTime, (float)2, (float)5);
@@ -584,7 +584,7 @@ public partial class matchControlScript : MonoBehaviour
 				var num10 = -9.81f + num4;
 				var num11 = y2;
 				var y3 = tennisBallTransform.position.y;
-				num7 = (-num11 + Mathf.Sqrt(num11 * num11 - 4 * num10 * y3)) / (2 * num10);
+				num7 = (-num11 - Mathf.Sqrt(num11 * num11 - 2 * num10 * y3)) / num10;
 				num8 = num7;
 			}
 			// x and z are extrapolated at constant velocity, which holds because their forces were

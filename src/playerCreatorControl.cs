@@ -254,6 +254,10 @@ public class playerCreatorControl : MonoBehaviour
 			overallHairParent.transform.localEulerAngles = new Vector3(0,0,0);
 		}
 		//********
+		// A racquet on a wrist moves to the same wrist of the model now shown, keeping its offsets.
+		Transform wrist = racquet.transform.parent;
+		if(wrist == tshirtDudeRightWrist || wrist == tankDudeRightWrist) racquet.transform.SetParent(modelType == 1 ? tshirtDudeRightWrist : tankDudeRightWrist, false);
+		else if(wrist == tshirtDudeLeftWrist || wrist == tankDudeLeftWrist) racquet.transform.SetParent(modelType == 1 ? tshirtDudeLeftWrist : tankDudeLeftWrist, false);
 
 		yield return null;
 	}

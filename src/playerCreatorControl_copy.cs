@@ -355,7 +355,28 @@ public class playerCreatorControl_copy : MonoBehaviour
                 this.overallHairParent.transform.localEulerAngles = new Vector3(0, 0, 0);
             }
         }
+        this.moveRacquetToActiveModel();
         yield return null;
+    }
+    
+    private void moveRacquetToActiveModel() {
+        Transform wrist = this.racquet.transform.parent;
+        if (wrist == this.tshirtDudeRightWrist || wrist == this.tankDudeRightWrist) {
+            wrist = this.modelType == 1 ? this.tshirtDudeRightWrist : this.tankDudeRightWrist;
+        }
+        else {
+            if (wrist == this.tshirtDudeLeftWrist || wrist == this.tankDudeLeftWrist) {
+                wrist = this.modelType == 1 ? this.tshirtDudeLeftWrist : this.tankDudeLeftWrist;
+            }
+            else {
+                return;
+            }
+        }
+        Vector3 position = this.racquet.transform.localPosition;
+        Vector3 angles = this.racquet.transform.localEulerAngles;
+        this.racquet.transform.parent = wrist;
+        this.racquet.transform.localPosition = position;
+        this.racquet.transform.localEulerAngles = angles;
     }
     
     /// <summary>
@@ -1378,7 +1399,7 @@ public class playerCreatorControl_copy : MonoBehaviour
         PlayerPrefs.SetInt("player1model", this.modelType);
         PlayerPrefs.SetInt("player1hair", this.hairType);
         PlayerPrefs.SetInt("player1accessory", this.accessoryType);
-        PlayerPrefs.SetString("player1hairColor", "Short_Blonde_Red");
+        PlayerPrefs.SetString("player1hairColor", hairColorSave);
         PlayerPrefs.SetInt("player1RightOrLeft", this.rightHandOrLeft);
         PlayerPrefs.SetInt("player1OneOrTwoHand", this.oneOrTwoHand);
         PlayerPrefs.SetString("player1name", this.playerName);

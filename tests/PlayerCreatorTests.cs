@@ -58,6 +58,12 @@ public class PlayerCreatorTests
 		creator.SendMessage("increaseHand");
 		Assert.Equal(creator.actionAnimatorLH1H, creator.playerTankParent.GetComponent<Animator>().runtimeAnimatorController);
 		Assert.Equal(creator.tankDudeLeftWrist, creator.racquet.transform.parent);
+		// The racquet goes with the model shown.
+		creator.SendMessage("decreaseModel");
+		Host.Frame();
+		Assert.Same(creator.tshirtDudeLeftWrist, creator.racquet.transform.parent);
+		creator.SendMessage("increaseModel");
+		Host.Frame();
 		creator.SendMessage("decreaseFlag");
 		creator.SendMessage("increaseSkin");
 		creator.SendMessage("saveAndExit");

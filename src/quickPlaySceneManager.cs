@@ -13,7 +13,7 @@ public class quickPlaySceneManager : MonoBehaviour
     public int matchIndex;
     public string quickPlayScene;
     /// <summary>
-    /// Starts unlocked and enabled. The real lock state is applied only once manageQuickPlay runs.
+    /// Starts unlocked and enabled, then manageQuickPlay applies the saved tournament's lock state.
     /// </summary>
     public virtual void  Start (  )
     {
@@ -23,6 +23,7 @@ public class quickPlaySceneManager : MonoBehaviour
         // Both saved values read 0 when they were never written.
         quickPlayUnlockedLevel = PlayerPrefs.GetInt ( "quickMatchUnlocked" );
         matchIndex = PlayerPrefs.GetInt ( "matchIndex" );
+        manageQuickPlay ();
     }
     /// <summary>
     /// Steps to the next tournament, wrapping 5 back to 1, and saves the choice.

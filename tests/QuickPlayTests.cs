@@ -30,5 +30,11 @@ public class QuickPlayTests
 		Assert.Equal(1, quick.matchIndex);
 		Assert.Equal("countryClubFinalRed", quick.quickPlayScene);
 		Assert.True(quick.startMatchButton.isEnabled);
+
+		// Back on the screen with a locked match saved, it opens locked.
+		PlayerPrefs.SetInt("matchIndex", 3);
+		Engine.Scene(() => quick = MatchScene.Wire(new GameObject("QuickPlay").AddComponent<quickPlaySceneManager>()));
+		Assert.False(quick.startMatchButton.isEnabled);
+		Assert.Equal("IndianSwellsOpen", quick.quickPlayScene);
 	}
 }

@@ -1623,14 +1623,14 @@ void Awake ()
 				else
 				{
 
-					// A falling ball uses the root of a·t² + vy·t + y = 0 with a = dragComponent.
+					// A falling ball uses the positive root of a·t²/2 + vy·t + y = 0 with a = dragComponent.
 					float quadraticA = dragComponent;
 
 					float quadraticB = velocityY2;
 
 					float quadraticC = tennisBallTransform.position.y;
 					
-					timeToImpact = ( -quadraticB + Mathf.Sqrt(quadraticB*quadraticB - 4*quadraticA*quadraticC) )/(2*quadraticA);
+					timeToImpact = ( -quadraticB - Mathf.Sqrt(quadraticB*quadraticB - 2*quadraticA*quadraticC) )/quadraticA;
 
 					apexTime = timeToImpact;
 
@@ -2149,14 +2149,14 @@ public void hitBall()
 					{
 						timeToPeak = initBallYvelocity/(9.81f + slice1);
 						
-						ballPeakHeight = tennisBallTransform.position.y + ( initBallYvelocity*timeToPeak + (9.81f + slice1)*timeToPeak*timeToPeak/2 );
+						ballPeakHeight = tennisBallTransform.position.y + ( initBallYvelocity*timeToPeak - (9.81f + slice1)*timeToPeak*timeToPeak/2 );
 					}
 					
 					else if(topspinHit)
 					{
 						timeToPeak = initBallYvelocity/(9.81f + topspin1);
 						
-						ballPeakHeight = tennisBallTransform.position.y + ( initBallYvelocity*timeToPeak + (9.81f + topspin1)*timeToPeak*timeToPeak/2 );
+						ballPeakHeight = tennisBallTransform.position.y + ( initBallYvelocity*timeToPeak - (9.81f + topspin1)*timeToPeak*timeToPeak/2 );
 					}
 
 
@@ -3073,8 +3073,8 @@ public void getAccuracy()
 					
 					else
 					{
-						if(!isForehand) runTargetPosition.x = xIntercept - wingSpan;
-						else runTargetPosition.x = xIntercept + wingSpan;
+						if(!isForehand) runTargetPosition.x = isRightHanded ? xIntercept - wingSpan : xIntercept + wingSpan;
+						else runTargetPosition.x = isRightHanded ? xIntercept + wingSpan : xIntercept - wingSpan;
 					}
 					
 					runTargetPosition.x = Mathf.Clamp(runTargetPosition.x, -11, 11);

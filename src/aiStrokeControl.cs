@@ -2173,14 +2173,14 @@ public class aiStrokeControl : MonoBehaviour
 					// contact at z 10 gives 7. On the positive-z side the sign is flipped so the
 					// force opposes the direction of travel.
 					dropshotAmount = Mathf.Clamp(Mathf.Abs(tennisBallTransform.position.z * 0.7f), 0.5f, 8);
-					if (!(aiTransform.position.z <= 0))
-					{
-						dropshotAmount = -dropshotAmount;
-					}
 					// Below 1 m the backspin amount is scaled by the contact height.
 					if (!(tennisBallTransform.position.y >= 1))
 					{
 						dropshotAmount = Mathf.Clamp(tennisBallTransform.position.y * dropshotAmount, 0.5f, 8);
+					}
+					if (!(aiTransform.position.z <= 0))
+					{
+						dropshotAmount = -dropshotAmount;
 					}
 					Vector3 spinForce = tennisBall.GetComponent<ConstantForce>().force;
 					spinForce.z = -dropshotAmount * 0.06f;

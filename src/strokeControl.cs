@@ -2037,10 +2037,10 @@ public void hitBall()
 			topspin1 = Mathf.Clamp(Mathf.Abs(tennisBallTransform.position.z *0.7f), 0.5f, 8);
 
 
+			if(tennisBallTransform.position.y < 1) topspin1 = Mathf.Clamp(tennisBallTransform.position.y*topspin1, 0.5f, 8);
 			// The sign is flipped on the far half so the z force always points back toward the
 			// hitter.
 			if(playerTransform.position.z > 0) topspin1 = -topspin1;
-			if(tennisBallTransform.position.y < 1) topspin1 = Mathf.Clamp(tennisBallTransform.position.y*topspin1, 0.5f, 8);
 
 			
 			ballForce.force = new Vector3(ballForce.force.x, ballForce.force.y, -topspin1*0.06f);

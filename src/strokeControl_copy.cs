@@ -197,6 +197,7 @@ playerObject = GameObject.FindWithTag("Player");
 playerTransform = playerObject.transform;
 anim = (Animator)playerObject.GetComponent( typeof(Animator) );
 rightWristTransform = GameObject.FindWithTag("rightWrist").transform;
+leftWristTransform = GameObject.FindWithTag("leftWrist").transform;
 playerRacquetTransform = GameObject.FindWithTag("playerRacquet").transform;
 audioFSM = (PlayMakerFSM)GameObject.FindWithTag("audioHits").GetComponent(typeof(PlayMakerFSM));
 runTargetTransform = GameObject.FindWithTag("runTarget").transform;
@@ -879,8 +880,8 @@ public void hitBall(){
             // gives 4.2, within 0.5..8. Below 1 m the ball height scales it, so at 0.5 m, 4.2
             // becomes 2.1.
             dropshotDist = Mathf.Clamp(Mathf.Abs(tennisBallTransform.position.z*0.7F), 0.5F, 8);
-            if (playerTransform.position.z > 0) dropshotDist = -dropshotDist;
             if (tennisBallTransform.position.y < 1) dropshotDist = Mathf.Clamp(tennisBallTransform.position.y*dropshotDist, 0.5F, 8);
+            if (playerTransform.position.z > 0) dropshotDist = -dropshotDist;
 
             //for cancel accelation of ball when target is not directly in front of player for any stroke
             //need to cancel ball velocity for accelated balls, when following z position

@@ -533,86 +533,83 @@ public partial class matchControlScript : MonoBehaviour
 		{
 			// The ball keeps half of its upward constant force and loses its x and z force, so
 			// after the cord it moves at constant speed in x and z.
-			var y = tennisBall.GetComponent<ConstantForce>().force.y;
-			var num = 0.5f * y;
+			var forceY = tennisBall.GetComponent<ConstantForce>().force.y;
+			var halfForceY = 0.5f * forceY;
 			var force = tennisBall.GetComponent<ConstantForce>().force;
-			force.y = num;
+			force.y = halfForceY;
 			tennisBall.GetComponent<ConstantForce>().force = force;
-			var num2 = 0;
 			force = tennisBall.GetComponent<ConstantForce>().force;
-			force.x = num2;
+			force.x = 0;
 			tennisBall.GetComponent<ConstantForce>().force = force;
-			var num3 = 0;
 			force = tennisBall.GetComponent<ConstantForce>().force;
-			force.z = num3;
+			force.z = 0;
 			tennisBall.GetComponent<ConstantForce>().force = force;
-			var x = tennisBall.GetComponent<Rigidbody>().velocity.x;
-			var y2 = tennisBall.GetComponent<Rigidbody>().velocity.y;
-			var z = tennisBall.GetComponent<Rigidbody>().velocity.z;
+			var velocityX = tennisBall.GetComponent<Rigidbody>().velocity.x;
+			var velocityY = tennisBall.GetComponent<Rigidbody>().velocity.y;
+			var velocityZ = tennisBall.GetComponent<Rigidbody>().velocity.z;
 			// The net vertical acceleration used below is -9.81 plus this term, which is the
 			// halved upward force scaled by 1/0.06.
-			var num4 = 0.5f * y / 0.06f;
-			var num5 = 0f;
-			var num6 = 0f;
-			var num7 = 0f;
-			var num8 = 0f;
+			var spinAcceleration = 0.5f * forceY / 0.06f;
+			var upTime = 0f;
+			var maxHeight = 0f;
+			var timeDown = 0f;
+			var timeTotal = 0f;
 			// Downward speed is capped at 5 so the landing estimate stays bounded.
-			if (!(y2 >= -5))
+			if (!(velocityY >= -5))
 			{
-				var num9 = -5;
 				var velocity = tennisBall.GetComponent<Rigidbody>().velocity;
-				velocity.y = num9;
+				velocity.y = -5;
 				tennisBall.GetComponent<Rigidbody>().velocity = velocity;
-				y2 = -5;
+				velocityY = -5;
 			}
 			// For a rising ball, this finds the time to the apex, the apex height, and then the
-			// fall time from there. With num4 at 0, y2 = 2 and height 1: the apex comes after 0.20
-			// s at 1.20, the fall takes 0.50 s, and the ball lands after about 0.70 s.
-			if (!(y2 < 0))
+			// fall time from there. With spinAcceleration at 0, velocityY = 2 and height 1: the apex
+			// comes after 0.20 s at 1.20, the fall takes 0.50 s, and the ball lands after about
+			// 0.70 s.
+			if (!(velocityY < 0))
 			{
-				num5 = -y2 / (-9.81f + num4);
-				num6 = tennisBallTransform.position.y + y2 * num5 + 0.5f * (-9.81f + num4) * num5 * num5;
-				// num6 and the acceleration have opposite signs, so Abs keeps the square root
+				upTime = -velocityY / (-9.81f + spinAcceleration);
+				maxHeight = tennisBallTransform.position.y + velocityY * upTime + 0.5f * (-9.81f + spinAcceleration) * upTime * upTime;
+				// maxHeight and the acceleration have opposite signs, so Abs keeps the square root
 				// real.
-				num7 = Mathf.Sqrt(Mathf.Abs(2 * num6 / (-9.81f + num4)));
-				num8 = num5 + num7;
+				timeDown = Mathf.Sqrt(Mathf.Abs(2 * maxHeight / (-9.81f + spinAcceleration)));
+				timeTotal = upTime + timeDown;
 			}
 			else
 			{
 				// For a falling ball, the landing time comes from the quadratic formula using the
 				// current height.
-				var num10 = -9.81f + num4;
-				var num11 = y2;
-				var y3 = tennisBallTransform.position.y;
-				num7 = (-num11 - Mathf.Sqrt(num11 * num11 - 2 * num10 * y3)) / num10;
-				num8 = num7;
+				var acceleration = -9.81f + spinAcceleration;
+				var height = tennisBallTransform.position.y;
+				timeDown = (-velocityY - Mathf.Sqrt(velocityY * velocityY - 2 * acceleration * height)) / acceleration;
+				timeTotal = timeDown;
 			}
 			// x and z are extrapolated at constant velocity, which holds because their forces were
 			// zeroed above.
-			var x2 = tennisBallTransform.position.x + x * num8;
-			var z2 = tennisBallTransform.position.z + z * num8;
-			var vector = new Vector3(x2, 0, z2);
+			var landingX = tennisBallTransform.position.x + velocityX * timeTotal;
+			var landingZ = tennisBallTransform.position.z + velocityZ * timeTotal;
+			var landingPosition = new Vector3(landingX, 0, landingZ);
 			// Only the receiver is told, and only when its z sign matches the landing z, so a cord
 			// that drops back on the hitter's side triggers no reaction.
 			if (isAIturn)
 			{
 				if (!(aiTransform.position.z <= 0))
 				{
-					if (!(z2 <= 0))
-						aiStrokeScript.netCord(vector);
+					if (!(landingZ <= 0))
+						aiStrokeScript.netCord(landingPosition);
 				}
-				else if (!(aiTransform.position.z >= 0) && !(z2 >= 0))
-					aiStrokeScript.netCord(vector);
+				else if (!(aiTransform.position.z >= 0) && !(landingZ >= 0))
+					aiStrokeScript.netCord(landingPosition);
 			}
 			else if (isPlayerTurn)
 			{
 				if (!(playerTransform.position.z <= 0))
 				{
-					if (!(z2 <= 0))
-						playerStrokeScript.netCord(vector);
+					if (!(landingZ <= 0))
+						playerStrokeScript.netCord(landingPosition);
 				}
-				else if (!(playerTransform.position.z >= 0) && !(z2 >= 0))
-					playerStrokeScript.netCord(vector);
+				else if (!(playerTransform.position.z >= 0) && !(landingZ >= 0))
+					playerStrokeScript.netCord(landingPosition);
 			}
 			audioFSM.Fsm.Event(audioReset);
 			audioFSM.Fsm.Event(netcord);

@@ -17,29 +17,28 @@ public class tournamentTextImportToPrefs : UnityEngine.MonoBehaviour
     public string[] tournamentTrophy;
     public virtual void Start()
     {
-        int num = 0;
+        int row = 0;
         // Each line must have at least eight comma-separated fields. Each array must already have
         // a slot for every line, or indexing throws. An empty last line, left by a trailing
         // newline, is skipped.
-        string[] array = this.tournamentTextAsset.text.Split('\n');
-        string[] array2 = array;
+        string[] lines = this.tournamentTextAsset.text.Split('\n');
         int i = 0;
-        int num2 = ((System.Array) array2).Length;
+        int lineCount = lines.Length;
         while (true)
         {
-            if (i >= num2)
+            if (i >= lineCount)
                 break;
-            if (array2[i].Trim().Length == 0) { i++; continue; }
-            string[] array3 = array2[i].Split(',');
-            this.tournamentNames[num] = array3[0];
-            this.tournamentLocation[num] = array3[1];
-            this.tournamentSurface[num] = array3[2];
-            this.tournamentFlag[num] = array3[3];
-            this.tournamentType[num] = array3[4];
-            this.tournamentEarlyScene[num] = array3[5];
-            this.tournamentFinalScene[num] = array3[6];
-            this.tournamentTrophy[num] = array3[7];
-            num++;
+            if (lines[i].Trim().Length == 0) { i++; continue; }
+            string[] fields = lines[i].Split(',');
+            this.tournamentNames[row] = fields[0];
+            this.tournamentLocation[row] = fields[1];
+            this.tournamentSurface[row] = fields[2];
+            this.tournamentFlag[row] = fields[3];
+            this.tournamentType[row] = fields[4];
+            this.tournamentEarlyScene[row] = fields[5];
+            this.tournamentFinalScene[row] = fields[6];
+            this.tournamentTrophy[row] = fields[7];
+            row++;
             i++;
         }
         // Whole arrays are saved, including any slots past the last line read. trophyControl reads

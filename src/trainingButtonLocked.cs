@@ -15,8 +15,8 @@ public class trainingButtonLocked : UnityEngine.MonoBehaviour
 	{
 		// A missing key reads as 0, so a new player only gets buttons with myFirstLevel 0 or
 		// below.
-		int num = UnityEngine.PlayerPrefs.GetInt("player1gameLevel");
-		if (num >= this.myFirstLevel)
+		int gameLevel = UnityEngine.PlayerPrefs.GetInt("player1gameLevel");
+		if (gameLevel >= this.myFirstLevel)
 		{
 			this.unlocked = true;
 		}
@@ -27,13 +27,13 @@ public class trainingButtonLocked : UnityEngine.MonoBehaviour
 		if (!this.unlocked)
 		{
 			this.myButton.isEnabled = false;
-			((UnityEngine.Behaviour) this.myLockSprite).enabled = true;
+			this.myLockSprite.enabled = true;
 			((UIWidget) this.myLabel).color = new UnityEngine.Color(1f, 1f, 1f, 0.75f);
 		}
 		else
 		{
 			this.myButton.isEnabled = true;
-			((UnityEngine.Behaviour) this.myLockSprite).enabled = false;
+			this.myLockSprite.enabled = false;
 			((UIWidget) this.myLabel).color = new UnityEngine.Color(1f, 1f, 1f, 1f);
 		}
 	}

@@ -24,8 +24,8 @@ public class trainingSkillManager : UnityEngine.MonoBehaviour
     public virtual void Start()
     {
         // A missing level key reads as 0.
-        int num = UnityEngine.PlayerPrefs.GetInt("player1gameLevel");
-        if (num >= this.myUnlockLevel)
+        int gameLevel = UnityEngine.PlayerPrefs.GetInt("player1gameLevel");
+        if (gameLevel >= this.myUnlockLevel)
         {
             this.unlocked = true;
         }
@@ -35,20 +35,20 @@ public class trainingSkillManager : UnityEngine.MonoBehaviour
         }
         // Only an exact match flags new training, so the flag is raised on the level where the
         // drill unlocks and not on later ones.
-        if (num == this.myUnlockLevel)
+        if (gameLevel == this.myUnlockLevel)
         {
             this.careerController.newTrainingAvailable = true;
         }
         if (!this.unlocked)
         {
             this.myButton.isEnabled = false;
-            ((UnityEngine.Behaviour)this.myLockSprite).enabled = true;
+            this.myLockSprite.enabled = true;
             ((UIWidget)this.myLabel).color = new UnityEngine.Color(1f, 1f, 1f, 0.75f);
         }
         else
         {
             this.myButton.isEnabled = true;
-            ((UnityEngine.Behaviour)this.myLockSprite).enabled = false;
+            this.myLockSprite.enabled = false;
             ((UIWidget)this.myLabel).color = new UnityEngine.Color(1f, 1f, 1f, 1f);
         }
         // Each index has its own "_bought" key. 22222 sets isPurchased, 11111 clears it. Any other

@@ -13,24 +13,24 @@ public class triggeredPropCheck : UnityEngine.MonoBehaviour
 	}
 	public virtual void  checkTriggeredStuff()
 	{
-		int num = 0;
-		int num2 = 0;
+		int untriggeredCount = 0;
+		int i = 0;
 		targetTriggered targetTriggered = null;
 		// Null entries are skipped and do not block allTriggered. Each non-null entry needs a
 		// targetTriggered component.
-		for (num2 = 0; num2 < this.triggeredStuffLength; num2++)
+		for (i = 0; i < this.triggeredStuffLength; i++)
 		{
-			if (this.triggeredStuff[num2] != null)
+			if (this.triggeredStuff[i] != null)
 			{
-				targetTriggered = ((targetTriggered)this.triggeredStuff[num2].GetComponent(typeof(targetTriggered)));
+				targetTriggered = ((targetTriggered)this.triggeredStuff[i].GetComponent(typeof(targetTriggered)));
 				if (!targetTriggered.triggered)
 				{
-					num++;
+					untriggeredCount++;
 				}
 			}
 		}
 		// An empty or all-null array gives true.
-		if (num > 0)
+		if (untriggeredCount > 0)
 		{
 			this.allTriggered = false;
 		}

@@ -425,12 +425,11 @@ public class ballMachineScript : MonoBehaviour
         yield return 0;
         var markersToDestroy = GameObject.FindGameObjectsWithTag("ballMarker");
         int i = 0;
-        var array = markersToDestroy;
-        int length = ((Array)array).Length;
+        int length = markersToDestroy.Length;
 
         for (; i < length; i++)
         {
-            UnityEngine.Object.Destroy((UnityEngine.Object)array[i]);
+            UnityEngine.Object.Destroy(markersToDestroy[i]);
         }
 
         yield return 0;

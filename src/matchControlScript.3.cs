@@ -192,9 +192,8 @@ public partial class matchControlScript : MonoBehaviour
 	{
 		var ballsToDestroy = GameObject.FindGameObjectsWithTag("tennisBall");
 		int i = 0;
-		GameObject[] array = ballsToDestroy;
-		for (int j = ((System.Array)array).Length; i < j; i++)
-			Destroy(array[i]);
+		for (int j = ballsToDestroy.Length; i < j; i++)
+			Destroy(ballsToDestroy[i]);
 	}
 
 	public virtual IEnumerator destroyBallMarkers() //IEnumerator
@@ -205,9 +204,8 @@ public partial class matchControlScript : MonoBehaviour
 		yield return null;
 		var markersToDestroy = GameObject.FindGameObjectsWithTag("ballMarker");
 		int i = 0;
-		GameObject[] array = markersToDestroy;
-		for (int j = ((System.Array)array).Length; i < j; i++)
-			Destroy(array[i]);
+		for (int j = markersToDestroy.Length; i < j; i++)
+			Destroy(markersToDestroy[i]);
 		yield break;
 	}
 
@@ -217,9 +215,8 @@ public partial class matchControlScript : MonoBehaviour
 		yield return null;
 		var metersToDestroy = GameObject.FindGameObjectsWithTag("powerMeter");
 		int i = 0;
-		GameObject[] array = metersToDestroy;
-		for (int j = ((System.Array)array).Length; i < j; i++)
-			Destroy(array[i]);
+		for (int j = metersToDestroy.Length; i < j; i++)
+			Destroy(metersToDestroy[i]);
 		yield break;
 	}
 

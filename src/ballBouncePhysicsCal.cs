@@ -12,7 +12,7 @@ public class ballBouncePhysicsCal : MonoBehaviour
     {
         physicsController = GameObject.FindWithTag("physicsController");
         // If the tagged object is missing, this line throws before the null check below can run.
-        physicsControllerScript = (physicsCalibrationScript)physicsController.GetComponent<physicsCalibrationScript>();
+        physicsControllerScript = physicsController.GetComponent<physicsCalibrationScript>();
 
         if (physicsControllerScript == null)
         {

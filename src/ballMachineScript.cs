@@ -284,9 +284,9 @@ public class ballMachineScript : MonoBehaviour
             topspin = Mathf.Clamp((ballSpeedGoal - 15f) / 9f, 0f, 1f);
             topspinForce = topspin * 6.5f;
             topspinForceY = (-topspinForce) * 0.06f;
-            Vector3 constantForceForce = ((ConstantForce)tennisBall.GetComponent<ConstantForce>()).force;
+            Vector3 constantForceForce = tennisBall.GetComponent<ConstantForce>().force;
             constantForceForce.y = topspinForceY;
-            ((ConstantForce)tennisBall.GetComponent<ConstantForce>()).force = constantForceForce;
+            tennisBall.GetComponent<ConstantForce>().force = constantForceForce;
         }
         else
         {
@@ -297,9 +297,9 @@ public class ballMachineScript : MonoBehaviour
                 dropshotSpin = Mathf.Clamp(Mathf.Abs(tennisBallTransform.position.z * 0.7f), 0.5f, 8f);
                 dropshotSpin = -dropshotSpin;
                 dropshotForceZ = (-dropshotSpin) * 0.06f;
-                Vector3 constantForceForce2 = ((ConstantForce)tennisBall.GetComponent<ConstantForce>()).force;
+                Vector3 constantForceForce2 = tennisBall.GetComponent<ConstantForce>().force;
                 constantForceForce2.z = dropshotForceZ;
-                ((ConstantForce)tennisBall.GetComponent<ConstantForce>()).force = constantForceForce2;
+                tennisBall.GetComponent<ConstantForce>().force = constantForceForce2;
                 dropshotDistance = Vector3.Distance(targetPosition, tennisBallTransform.position);
                 // Speed is shortened by the sideways offset, then kept within 3 to 12. For
                 // example, a distance of 10 with 5 sideways gives 0.8 × 8 = 6.4.
@@ -316,9 +316,9 @@ public class ballMachineScript : MonoBehaviour
                     ballSpeedGoal = Mathf.Clamp(12f - 7f * (1 - (lobDepth / 11f)), 7f, 12f);
                     lobSpin = 0.6f;
                     lobForceY = (-lobSpin) * 0.06f;
-                    Vector3 constantForceForce3 = ((ConstantForce)tennisBall.GetComponent<ConstantForce>()).force;
+                    Vector3 constantForceForce3 = tennisBall.GetComponent<ConstantForce>().force;
                     constantForceForce3.y = lobForceY;
-                    ((ConstantForce)tennisBall.GetComponent<ConstantForce>()).force = constantForceForce3;
+                    tennisBall.GetComponent<ConstantForce>().force = constantForceForce3;
                 }
             }
         }
@@ -326,9 +326,9 @@ public class ballMachineScript : MonoBehaviour
         // Nothing in the shown code sets sidespin to anything but 0, so this x force is 0.
         sidespinForce = sidespin * 1.9f;
         sidespinForceX = sidespinForce * 0.06f;
-        Vector3 constantForceForce4 = ((ConstantForce)tennisBall.GetComponent<ConstantForce>()).force;
+        Vector3 constantForceForce4 = tennisBall.GetComponent<ConstantForce>().force;
         constantForceForce4.x = sidespinForceX;
-        ((ConstantForce)tennisBall.GetComponent<ConstantForce>()).force = constantForceForce4;
+        tennisBall.GetComponent<ConstantForce>().force = constantForceForce4;
         float distanceToTarget = Vector3.Distance(targetPosition, tennisBallTransform.position);
         zDistanceToTravel = targetPosition.z - tennisBallTransform.position.z;
         xDistanceToTravel = targetPosition.x - tennisBallTransform.position.x;

@@ -23,10 +23,10 @@ public class brokenPropCheck : MonoBehaviour
         // gives allBroken true.
         for (j = 0; j < brokenStuffLength; j++)
         {
-            if ((UnityEngine.Object)brokenStuff[j] != (UnityEngine.Object)null)
+            if (brokenStuff[j] != null)
             {
                 // Each non-null entry must have BreakableObject, or reading broken throws.
-                brokenStatus = (BreakableObject)brokenStuff[j].GetComponent<BreakableObject>();
+                brokenStatus = brokenStuff[j].GetComponent<BreakableObject>();
 
                 if (!brokenStatus.broken)
                 {

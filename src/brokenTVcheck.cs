@@ -23,10 +23,10 @@ public class brokenTVcheck : MonoBehaviour
         // therefore reports allBroken.
         for (j = 0; j < brokenStuffLength; j++)
         {
-            if ((UnityEngine.Object)brokenStuff[j] != (UnityEngine.Object)null)
+            if (brokenStuff[j] != null)
             {
                 // Each entry must carry unluckBreakableScreen, or reading broken throws.
-                brokenStatus = (unluckBreakableScreen)brokenStuff[j].GetComponent<unluckBreakableScreen>();
+                brokenStatus = brokenStuff[j].GetComponent<unluckBreakableScreen>();
 
                 if (!brokenStatus.broken)
                 {

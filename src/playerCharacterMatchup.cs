@@ -260,7 +260,7 @@ public class playerCharacterMatchup : MonoBehaviour
         {
             // Models with a renderer on the root get one texture; otherwise every
             // SkinnedMeshRenderer child gets the same texture.
-            if ((((UnityEngine.Object)playerObject.GetComponent<Renderer>()) != ((UnityEngine.Object)null)))
+            if (playerObject.GetComponent<Renderer>() != null)
             {
                 if (usePlayer1Character)
                 {
@@ -375,9 +375,9 @@ public class playerCharacterMatchup : MonoBehaviour
                     Texture hairTexture = (Texture)Resources.Load(PlayerPrefs.GetString("player1hairColor"));
                     // A missing hair texture leaves the hair untouched; prop1 is textured whenever
                     // the texture loads, while myHair is only textured when present.
-                    if ((hairTexture != ((UnityEngine.Object)null)))
+                    if (hairTexture != null)
                     {
-                        if ((hairParentScript.myHair != ((UnityEngine.Object)null)))
+                        if (hairParentScript.myHair != null)
                         {
                             hairParentScript.myHair.GetComponent<Renderer>().material.mainTexture = hairTexture;
                         }
@@ -386,7 +386,7 @@ public class playerCharacterMatchup : MonoBehaviour
                 }
                 else
                 {
-                    if ((((UnityEngine.Object)headProp.GetComponent<Renderer>()) != ((UnityEngine.Object)null)))
+                    if (headProp.GetComponent<Renderer>() != null)
                     {
                         headProp.GetComponent<Renderer>().material.mainTexture = Resources.Load(propMaterialArray[playerIndex]) as Texture;
                     }
@@ -590,7 +590,7 @@ public class playerCharacterMatchup : MonoBehaviour
     {
         if (enableAnimations)
         {
-            if ((((UnityEngine.Object)anim) != ((UnityEngine.Object)null)))
+            if (anim != null)
             {
                 baseLayerState = anim.GetCurrentAnimatorStateInfo(0);
             }
@@ -624,12 +624,12 @@ public class playerCharacterMatchup : MonoBehaviour
         int randomInt = UnityEngine.Random.Range(0, 2);
         if ((randomInt == 0))
         {
-            if ((((UnityEngine.Object)anim) != ((UnityEngine.Object)null)))
+            if (anim != null)
             {
                 anim.SetInteger(warmupAnimParameter, 1);
             }
         }
-        else if ((((UnityEngine.Object)anim) != ((UnityEngine.Object)null)))
+        else if (anim != null)
         {
             if (isOneHandBackhand)
             {
@@ -643,7 +643,7 @@ public class playerCharacterMatchup : MonoBehaviour
         yield return null;
         yield return null;
         yield return null;
-        if ((((UnityEngine.Object)anim) != ((UnityEngine.Object)null)))
+        if (anim != null)
         {
             anim.SetInteger(warmupAnimParameter, 0);
         }

@@ -547,6 +547,11 @@ public class playerCreatorControl_copy : MonoBehaviour
                         }
                     }
                 }
+                else {
+                    if (this.hairColorType == 3) {
+                        loadHairColor = ((Texture)Resources.Load(this.colorType == 4 ? "Short_Black_Red" : "Short_Black_Blue"));
+                    }
+                }
             }
         }
         else {
@@ -602,10 +607,15 @@ public class playerCreatorControl_copy : MonoBehaviour
                             }
                         }
                     }
+                    else {
+                        if (this.hairColorType == 3) {
+                            loadHairColor = ((Texture)Resources.Load(this.colorType == 4 ? "Long_Black_Red" : "Long_Black_Blue"));
+                        }
+                    }
                 }
             }
             else {
-                // Style 4 uses the same texture for hair colours 1 and 2 with every kit colour.
+                // Style 4 uses the same texture for hair colours 1 to 3 with every kit colour.
                 if (this.hairType == 4) {
                     if (this.hairColorType == 1) {
                         if (this.colorType == 1) {
@@ -658,6 +668,11 @@ public class playerCreatorControl_copy : MonoBehaviour
                                 }
                             }
                         }
+                        else {
+                            if (this.hairColorType == 3) {
+                                loadHairColor = ((Texture)Resources.Load("hairBandanaTexture"));
+                            }
+                        }
                     }
                 }
                 else {
@@ -692,7 +707,7 @@ public class playerCreatorControl_copy : MonoBehaviour
             }
         }
         // This is null when Resources.Load finds no asset or no branch above matched, for example
-        // hairColorType 3 on styles 1 to 4. In that case the hair and prop keep their current
+        // a hairType outside 1..5. In that case the hair and prop keep their current
         // texture. myHair may be null and is checked; prop1 is written without a check.
         if (((Texture)loadHairColor) != null) {
             if (hairAccy.myHair != null) {
